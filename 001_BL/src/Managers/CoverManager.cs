@@ -1,0 +1,72 @@
+using System;
+using System.Windows;
+using System.Windows.Threading;
+using System.Diagnostics.Contracts;
+using Microsoft.Practices.Composite.Events;
+using System.IO;
+using System.Net;
+
+namespace BL.Managers {
+	public class CoverManager {
+
+		public string CoverFolder {
+			get {
+				// Covers live in a "Covers" folder beside the bookshelf file, e.g.
+				// C:\Books\shelf.db gives C:\Books\Covers.
+				Contract.Requires(!string.IsNullOrEmpty(CurrentData.Current.BookshelfPath));
+				string result = Path.Combine(Path.GetDirectoryName(CurrentData.Current.BookshelfPath), "Covers");
+				return result;
+			}
+		}
+
+		public string GenerateFileName(string path) {
+			Contract.Requires(!string.IsNullOrEmpty(path));
+			// A fresh GUID keeps names unique while the source extension is kept, e.g. "a.jpg"
+			// becomes "<guid>.jpg".
+			string result = Guid.NewGuid() + Path.GetExtension(path);
+			return result;
+		}
+
+		public void CheckCoverDirectory() {
+			if (!Directory.Exists(CoverFolder)) {
+				Directory.CreateDirectory(CoverFolder);
+			}
+		}
+
+		public string Download(Uri path) {
+			Contract.Requires(path != null);
+			Contract.Ensures(File.Exists(Contract.Result<string>()));
+
+			CheckCoverDirectory();
+
+			// The extension comes from the full URI, so a query string after it becomes part of
+			// the file name.
+			var absolutePath = path.AbsoluteUri;
+			var fileName = GenerateFileName(absolutePath);
+			var newPath = Path.Combine(CoverFolder, fileName);
+			var webClient = new WebClient();
+			webClient.DownloadFile(path, newPath);
+
+			var result = newPath;
+			return result;
+		}
+
+		/// <summary>
+		/// Copies rather than moves; the source file stays in place.
+		/// </summary>
+		public string MoveFile(Uri path) {
+			Contract.Requires(path != null);
+			Contract.Ensures(File.Exists(Contract.Result<string>()));
+
+			// AbsolutePath of a file URI keeps escaped characters such as %20, and the cover
+			// folder is not created here, unlike Download.
+			var absolutePath = path.AbsolutePath;
+			var fileName = GenerateFileName(absolutePath);
+			var newPath = Path.Combine(CoverFolder, fileName);
+			File.Copy(absolutePath, newPath);
+
+			var result = newPath;
+			return result;
+		}
+	}
+}

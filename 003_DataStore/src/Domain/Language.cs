@@ -1,0 +1,49 @@
+using System;
+using NHibernate.Validator.Constraints;
+
+namespace DataStore.Domain
+{
+    /// <summary>
+    /// Language entry, optionally tied to a country; virtual members allow NHibernate proxies.
+    /// </summary>
+    [Serializable]
+    public class Language
+    {
+        #region Member variables
+
+        private Guid _id;
+        private string _name;
+        private Country _country;
+
+        #endregion
+
+        #region Public properties
+
+        public virtual Guid Id
+        {
+            get { return _id; }
+            set { _id = value; }
+        }
+
+        /// <summary>
+        /// Validator rejects null or empty language names.
+        /// </summary>
+        [NotNullNotEmpty]
+        public virtual string Name
+        {
+            get { return _name; }
+            set { _name = value; }
+        }
+
+        /// <summary>
+        /// Country may be null; nothing here requires it.
+        /// </summary>
+        public virtual Country Country
+        {
+            get { return _country; }
+            set { _country = value; }
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,116 @@
+using System;
+using System.Data;
+
+using NHibernate;
+using NHibernate.SqlTypes;
+using NHibernate.UserTypes;
+
+namespace DataStore.Domain.NHibExtensions
+{
+    /// <summary>
+    /// Maps System.Uri to a single string column holding the absolute URI.
+    /// </summary>
+    [Serializable]
+    public class UriUserType : IUserType
+    {
+        bool IUserType.Equals(object x, object y)
+        {
+            // A null x is never equal, even to a null y.
+            if (null == x)
+                return false;
+            return x.Equals(y);
+        }
+
+        public object Assemble(object cached, object owner)
+        {
+            return cached;
+        }
+
+        /// <summary>
+        /// URI objects are immutable.
+        /// </summary>
+        public object DeepCopy(object value)
+        {
+            if (null == value)
+                return null;
+            // Rebuilds from AbsoluteUri, so a relative Uri would throw InvalidOperationException
+            // here.
+            var uri = (Uri)value;
+            return new Uri(uri.AbsoluteUri);
+        }
+
+        public object Disassemble(object value)
+        {
+            return value;
+        }
+
+        public int GetHashCode(object x)
+        {
+            return x.GetHashCode();
+        }
+
+        /// <summary>
+        /// URI objects are immutable
+        /// </summary>
+        public bool IsMutable
+        {
+            get { return false; }
+        }
+
+        public object NullSafeGet(IDataReader rs, string[] names, object owner)
+        {
+            // Only the first column name is used, matching the single entry in SqlTypes.
+            int index = rs.GetOrdinal(names[0]);
+            if (rs.IsDBNull(index))
+            {
+                return null;
+            }
+
+            try
+            {
+                // Text that cannot parse as a URI is read back as null instead of failing the
+                // load.
+                return new Uri(rs[index].ToString());
+            }
+            catch (FormatException) //url is in wrong format/null
+            {
+                return null;
+            }
+        }
+
+        public void NullSafeSet(IDbCommand cmd, object value, int index)
+        {
+            // Both null and DBNull are written as a database null.
+            if (null == value || value == DBNull.Value)
+            {
+                NHibernateUtil.String.NullSafeSet(cmd, null, index);
+                return;
+            }
+            var uri = (Uri) value;
+            // Writes AbsoluteUri, so only absolute URIs can be stored; a relative one throws.
+            NHibernateUtil.String.Set(cmd, uri.AbsoluteUri, index);
+        }
+
+        /// <summary>
+        /// URI objects are immutable.
+        /// </summary>
+        public object Replace(object original, object target, object owner)
+        {
+            // With IsMutable false, the detached value is reused as-is during merge.
+            return original;
+        }
+
+        /// <summary>
+        /// Defines that column will be used to persist a value of type <see cref="Uri"/>.
+        /// </summary>
+        public Type ReturnedType
+        {
+            get { return typeof (Uri); }
+        }
+
+        public SqlType[] SqlTypes
+        {
+            get { return new[] { NHibernateUtil.String.SqlType }; }
+        }
+    }
+}

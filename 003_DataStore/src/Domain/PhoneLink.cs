@@ -1,0 +1,12 @@
+namespace DataStore.Domain
+{
+    /// <summary>
+    /// PhoneLink adds nothing to Link beyond its own type.
+    /// </summary>
+    public class PhoneLink : Link
+    {
+        public PhoneLink()
+        {
+        }
+    }
+}

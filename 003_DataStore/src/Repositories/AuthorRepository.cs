@@ -1,0 +1,132 @@
+using NHibernate.Linq;
+using DataStore.Domain;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Linq.Expressions;
+
+namespace DataStore.Repositories
+{
+    /// <summary>
+    /// Repository for authors; besides the common members it finds and checks authors by first,
+    /// middle and last name.
+    /// </summary>
+    public class AuthorRepository : IRepository<Author>
+    {
+        private readonly UnitOfWork _unitOfWork;
+
+        /// <summary>
+        /// Leaves _unitOfWork null; every member that reaches the session throws on an instance
+        /// built this way.
+        /// </summary>
+        public AuthorRepository()
+        {
+
+        }
+
+        public AuthorRepository(UnitOfWork unitOfWork)
+            : this()
+        {
+            _unitOfWork = unitOfWork;
+        }
+
+        public Author Get(object id)
+        {
+            var query = _unitOfWork.Session;
+            var author = query.Get<Author>(id);
+
+            return author;
+        }
+
+        public void Delete(Author entity)
+        {
+            var query = _unitOfWork.Session;
+            query.Delete(entity);
+        }
+
+        public void DeleteAll()
+        {
+            throw new NotImplementedException();
+        }
+
+        public void Save(Author entity)
+        {
+            var query = _unitOfWork.Session;
+            query.Save(entity);
+        }
+
+        public Author SaveOrUpdate(Author entity)
+        {
+            var query = _unitOfWork.Session;
+            query.SaveOrUpdate(entity);
+
+            return entity;
+        }
+
+        public void Update(Author entity)
+        {
+            var query = _unitOfWork.Session;
+            query.Update(entity);
+        }
+
+        IEnumerable<Author> IRepository<Author>.All
+        {
+            get
+            {
+                var query = _unitOfWork.Session;
+                return query.Linq<Author>().ToList();
+            }
+        }
+
+        /// <summary>
+        /// All three name parts must match, so an author differing only in middle name is not
+        /// returned; no match gives an empty list.
+        /// </summary>
+        public ICollection<Author> GetAuthors(Author author)
+        {
+            var collection =
+                _unitOfWork.Session.Linq<Author>()
+                    .Where(a => a.FirstName == author.FirstName &&
+                             a.MiddleName == author.MiddleName &&
+                             a.LastName == author.LastName)
+                    .ToList();
+
+            return collection;
+        }
+
+        /// <summary>
+        /// Checks whether the specified author exists by the first, middle &amp; last name.
+        /// </summary>
+        /// <param name="author">The author</param>
+        /// <returns><c>true</c> if it exists; <c>false</c> otherwise.</returns>
+        public bool Exists(Author author)
+        {
+            var query = _unitOfWork.Session;
+            // Counts in the database instead of loading rows; any count above zero means the
+            // author exists.
+            var count =
+                query.Linq<Author>()
+                    .Count(a => a.FirstName == author.FirstName &&
+                                a.MiddleName == author.MiddleName &&
+                                a.LastName == author.LastName);
+            var exists = count > 0;
+
+            return exists;
+        }
+
+        public bool IsEmpty
+        {
+            get { throw new NotImplementedException(); }
+        }
+
+        public int Count(Author entity)
+        {
+            throw new NotImplementedException();
+        }
+
+        public int CountAll()
+        {
+            throw new NotImplementedException();
+        }
+    }
+}

@@ -1,0 +1,70 @@
+using System.Collections.Generic;
+using System.Linq;
+using DataStore.Domain;
+using NHibernate.Linq;
+
+namespace DataStore.Repositories
+{
+    /// <summary>
+    /// Same pattern as the company repository: no transaction handling here, only calls on the unit
+    /// of work's session.
+    /// </summary>
+    public class CategoryRepository : IRepository<Category>
+    {
+        #region privates
+
+        private readonly UnitOfWork _unitOfWork;
+
+        #endregion
+
+        #region Constructors
+        public CategoryRepository(UnitOfWork unitOfWork)
+        {
+            _unitOfWork = unitOfWork;
+        }
+        #endregion
+
+        #region IRepository implementation
+
+        public void Delete(Category entity)
+        {
+            var session = _unitOfWork.Session;
+            session.Delete(entity);
+        }
+
+        public void Save(Category entity)
+        {
+            var session = _unitOfWork.Session;
+            session.Save(entity);
+        }
+
+        public Category SaveOrUpdate(Category entity)
+        {
+            var session = _unitOfWork.Session;
+            session.SaveOrUpdate(entity);
+            return entity;
+        }
+
+        public void Update(Category category)
+        {
+            var session = _unitOfWork.Session;
+            session.Update(category);
+        }
+
+        /// <summary>
+        /// Explicit interface member, so a CategoryRepository variable must be cast to
+        /// IRepository&lt;Category&gt; to see it. The list is loaded when the getter runs, not when
+        /// it is enumerated.
+        /// </summary>
+        IEnumerable<Category> IRepository<Category>.All
+        {
+            get
+            {
+                var session = _unitOfWork.Session;
+                return session.Linq<Category>().ToList();
+            }
+        }
+
+        #endregion
+    }
+}

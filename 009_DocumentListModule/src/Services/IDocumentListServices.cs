@@ -1,0 +1,13 @@
+using System.Collections.ObjectModel;
+using BL.ViewModels;
+
+namespace DocumentListModule.Services
+{
+    public interface IDocumentListServices
+    {
+        /// <summary>
+        /// Returns a new collection on each call.
+        /// </summary>
+        ObservableCollection<CatalogItemViewModel> GetAllCatalogItems();
+    }
+}
