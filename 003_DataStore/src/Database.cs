@@ -30,7 +30,7 @@ namespace DataStore
         {
             get {
                 string database = GetApplicationDataPath();
-                database = Path.Combine(database, EmptyDatabaseName);
+                database = System.IO.Path.Combine(database, EmptyDatabaseName);
                 return database;
             }
         }
@@ -43,7 +43,7 @@ namespace DataStore
         {
             get {
                 string database = GetApplicationDataPath();
-                string settings = Path.Combine(database, SettingsFile);
+                string settings = System.IO.Path.Combine(database, SettingsFile);
                 return settings;
             }
         }
@@ -311,7 +311,7 @@ namespace DataStore
         public virtual string GetApplicationDataPath() {
             string returnValue = string.Format( CultureInfo.InvariantCulture,
                                           "{0}\\{1}",
-                                          Environment.GetFolderPath( Environment.SpecialFolder.ApplicationData ),
+                                          System.Environment.GetFolderPath( System.Environment.SpecialFolder.ApplicationData ),
                                           Properties.Settings.Default.ApplicationDataFolder);
             return returnValue;
         }
@@ -329,7 +329,7 @@ namespace DataStore
             Contract.Requires(session.IsOpen);
             Contract.Requires(session.IsConnected);
 
-            IDbConnection connection = session.Connection;
+            var connection = session.Connection;
             new SchemaExport( configuration ).Execute( false, true, false, connection, null );
         }
 

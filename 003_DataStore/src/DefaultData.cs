@@ -3,59 +3,51 @@ using DataStore.Repositories;
 
 namespace DataStore
 {
+    public partial class Database
+    {
     /// <summary>
     /// Seeds starter lookup rows; nothing checks for existing entries, so running it twice on the
     /// same database adds every entry again.
     /// </summary>
-    public static class DefaultData
+    public static partial class DefaultData
     {
-        /// <summary>
-        /// Each step builds its own repository on path; a failure in one step stops the later ones
-        /// but leaves earlier rows saved.
-        /// </summary>
-        public static void Write(string path)
-        {
-            WriteCategories(path);
-            WriteKeywords(path);
-            WritePublishingFormat(path);
-        }
-
-        public static void WriteCategories(string path)
+        public static void WriteCategories(UnitOfWork unitOfWork)
         {
             Category[] categories = {
                 new Category() { Text = "Fiction" },
                 new Category() { Text = "Technical" }
             };
 
-            var repo = new CategoryRepository(path);
+            var repo = new CategoryRepository(unitOfWork);
 
             // Entries are added one at a time, in array order.
             foreach (var cat in categories)
-                repo.Add(cat);
+                repo.Save(cat);
         }
-        public static void WriteKeywords(string path)
+        public static void WriteKeywords(UnitOfWork unitOfWork)
         {
             Keyword[] words = {
                 new Keyword() { Text = "book" },
                 new Keyword() { Text = "favorite" }
             };
 
-            var repo = new KeywordRepository(path);
+            var repo = new KeywordRepository(unitOfWork);
 
             foreach (var w in words)
-                repo.Add(w);
+                repo.Save(w);
         }
-        public static void WritePublishingFormat(string path)
+        public static void WritePublishingFormat(UnitOfWork unitOfWork)
         {
             PublishingFormat[] formats = {
                 new PublishingFormat() { Text = "Paperback" },
                 new PublishingFormat() { Text = "Hardcover" }
             };
 
-            var repo = new PublishingFormatRepository(path);
+            var repo = new PublishingFormatRepository(unitOfWork);
 
             foreach (var f in formats)
-                repo.Add(f);
+                repo.Save(f);
         }
     }
+}
 }

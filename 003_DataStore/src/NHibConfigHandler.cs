@@ -46,7 +46,7 @@ namespace DataStore {
             // The folder is joined with a backslash, so this path assumes a Windows separator. It
             // is rooted at the per-user application data folder.
             ConfigDataPath = string.Format(CultureInfo.InvariantCulture, @"{0}\{1}", 
-                Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), 
+                System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData), 
                 Settings.Default.ApplicationDataFolder);
             
             // Our configuration serialized binary file.
@@ -71,7 +71,7 @@ namespace DataStore {
             // FileMode.Create truncates an existing cache, so each save fully replaces the
             // previous configuration.
             using (Stream fout = File.Open(ConfigDataFile, FileMode.Create)) {
-                BinaryFormatter bf = new BinaryFormatter();
+                BinaryFormatter bf = new BinaryFormatter { SurrogateSelector = new NHibernate.Util.SerializationHelper.SurrogateSelector() };
                 // BinaryFormatter writes the whole object graph. Everything the configuration
                 // references has to be serializable, or this throws.
                 bf.Serialize(fout, config);
@@ -90,7 +90,7 @@ namespace DataStore {
             
             try {
                 using (Stream fin = File.Open(_configurationDataFile, FileMode.Open)) {
-                    BinaryFormatter bf = new BinaryFormatter();
+                    BinaryFormatter bf = new BinaryFormatter { SurrogateSelector = new NHibernate.Util.SerializationHelper.SurrogateSelector() };
                     // The cast with "as" gives null when the file holds some other type instead of
                     // throwing.
                     cfg = bf.Deserialize(fin) as Configuration;

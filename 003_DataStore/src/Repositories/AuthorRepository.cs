@@ -69,12 +69,12 @@ namespace DataStore.Repositories
             query.Update(entity);
         }
 
-        IEnumerable<Author> IRepository<Author>.All
+        public IEnumerable<Author> All
         {
             get
             {
                 var query = _unitOfWork.Session;
-                return query.Linq<Author>().ToList();
+                return query.Query<Author>().ToList();
             }
         }
 
@@ -85,7 +85,7 @@ namespace DataStore.Repositories
         public ICollection<Author> GetAuthors(Author author)
         {
             var collection =
-                _unitOfWork.Session.Linq<Author>()
+                _unitOfWork.Session.Query<Author>()
                     .Where(a => a.FirstName == author.FirstName &&
                              a.MiddleName == author.MiddleName &&
                              a.LastName == author.LastName)
@@ -105,7 +105,7 @@ namespace DataStore.Repositories
             // Counts in the database instead of loading rows; any count above zero means the
             // author exists.
             var count =
-                query.Linq<Author>()
+                query.Query<Author>()
                     .Count(a => a.FirstName == author.FirstName &&
                                 a.MiddleName == author.MiddleName &&
                                 a.LastName == author.LastName);

@@ -1,5 +1,5 @@
 using DataStore.Domain;
-using Microsoft.Practices.Unity;
+using Unity;
 using NHibernate.Linq;
 using System;
 using System.Collections.Generic;
@@ -68,14 +68,14 @@ namespace DataStore.Repositories
             query.Update(book);
         }
 
-        IEnumerable<Book> IRepository<Book>.All
+        public IEnumerable<Book> All
         {
             get
             {
                 var query = _unitOfWork.Session;
                 // ToList runs the query now, so the caller gets a detached list rather than a
                 // query tied to the open session.
-                return query.Linq<Book>().ToList();
+                return query.Query<Book>().ToList();
             }
         }
 
@@ -104,7 +104,7 @@ namespace DataStore.Repositories
             var query = _unitOfWork.Session;
             // Matches the title exactly as the database compares strings; no title found gives an
             // empty list, not null.
-            return query.Linq<Book>().Where(book => book.Title == title).ToList();
+            return query.Query<Book>().Where(book => book.Title == title).ToList();
         }
 
         public ICollection<Book> GetByAuthor(Person author)

@@ -72,13 +72,13 @@ namespace DataStore.Repositories
             _unitOfWork.Session.Update(catalogItem);
         }
 
-        IEnumerable<CatalogItem> IRepository<CatalogItem>.All
+        public IEnumerable<CatalogItem> All
         {
             get
             {
                 // A query on the base type also returns mapped subclasses such as Thesis; ToList
                 // loads them all at once, so the result outlives the session.
-                return _unitOfWork.Session.Linq<CatalogItem>()
+                return _unitOfWork.Session.Query<CatalogItem>()
                     .ToList();
             }
         }

@@ -56,13 +56,43 @@ namespace DataStore.Repositories
         /// IRepository&lt;Category&gt; to see it. The list is loaded when the getter runs, not when
         /// it is enumerated.
         /// </summary>
-        IEnumerable<Category> IRepository<Category>.All
+        public IEnumerable<Category> All
         {
             get
             {
                 var session = _unitOfWork.Session;
-                return session.Linq<Category>().ToList();
+                return session.Query<Category>().ToList();
             }
+        }
+
+        public Category Get(object id)
+        {
+            return _unitOfWork.Session.Get<Category>(id);
+        }
+
+        public void DeleteAll()
+        {
+            _unitOfWork.Session.Query<Category>().Delete();
+        }
+
+        public bool Exists(Category entity)
+        {
+            return _unitOfWork.Session.Query<Category>().Any(item => item.Id == entity.Id);
+        }
+
+        public bool IsEmpty
+        {
+            get { return !_unitOfWork.Session.Query<Category>().Any(); }
+        }
+
+        public int Count(Category entity)
+        {
+            return _unitOfWork.Session.Query<Category>().Count(item => item.Id == entity.Id);
+        }
+
+        public int CountAll()
+        {
+            return _unitOfWork.Session.Query<Category>().Count();
         }
 
         #endregion

@@ -55,13 +55,43 @@ namespace DataStore.Repositories
         /// Explicit implementation, so All is reachable only through an IRepository&lt;Company&gt;
         /// reference. ToList runs the query at once, inside the session, rather than deferring it.
         /// </summary>
-        IEnumerable<Company> IRepository<Company>.All
+        public IEnumerable<Company> All
         {
             get
             {
                 var session = _unitOfWork.Session;
-                return session.Linq<Company>().ToList();
+                return session.Query<Company>().ToList();
             }
+        }
+
+        public Company Get(object id)
+        {
+            return _unitOfWork.Session.Get<Company>(id);
+        }
+
+        public void DeleteAll()
+        {
+            _unitOfWork.Session.Query<Company>().Delete();
+        }
+
+        public bool Exists(Company entity)
+        {
+            return _unitOfWork.Session.Query<Company>().Any(item => item.Id == entity.Id);
+        }
+
+        public bool IsEmpty
+        {
+            get { return !_unitOfWork.Session.Query<Company>().Any(); }
+        }
+
+        public int Count(Company entity)
+        {
+            return _unitOfWork.Session.Query<Company>().Count(item => item.Id == entity.Id);
+        }
+
+        public int CountAll()
+        {
+            return _unitOfWork.Session.Query<Company>().Count();
         }
 
         #endregion

@@ -71,11 +71,11 @@ namespace DataStore.Repositories
             _unitOfWork.Session.Update(condition);
         }
 
-        IEnumerable<Condition> IRepository<Condition>.All
+        public IEnumerable<Condition> All
         {
             // ToList runs the query at once, so the result stays readable after the session is
             // closed.
-            get { return _unitOfWork.Session.Linq<Condition>().ToList(); }
+            get { return _unitOfWork.Session.Query<Condition>().ToList(); }
         }
 
         public bool Exists(Condition entity)

@@ -77,7 +77,7 @@ namespace DataStore.Repositories
         /// </summary>
         public IEnumerable<Country> All
         {
-            get { return _unitOfWork.Session.Linq<Country>().ToList(); }
+            get { return _unitOfWork.Session.Query<Country>().ToList(); }
         }
 
         public bool Exists(Country entity)

@@ -74,7 +74,7 @@ namespace DataStore.Repositories
             get
             {
                 ISession session = _unitOfWork.Session;
-                return session.Linq<Cover>().ToList();
+                return session.Query<Cover>().ToList();
             }
         }
 
@@ -111,7 +111,7 @@ namespace DataStore.Repositories
             ISession session = _unitOfWork.Session;
             // Membership in item.Cover and the Type match are both part of the LINQ query, so they
             // depend on the LINQ provider being able to translate those expressions.
-            return (from def in session.Linq<Cover>()
+            return (from def in session.Query<Cover>()
                     where def.IsDefault
                           && item.Cover.Contains( def )
                           && def.Type == cover.Type
@@ -125,7 +125,7 @@ namespace DataStore.Repositories
         public void SetAsDefault(CatalogItem item, Cover cover)
         {
             ISession session = _unitOfWork.Session;
-            var where = from def in session.Linq<Cover>()
+            var where = from def in session.Query<Cover>()
                         where def.IsDefault
                               && item.Cover.Contains(def)
                               && def.Type == cover.Type

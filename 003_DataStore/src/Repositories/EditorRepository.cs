@@ -1,4 +1,7 @@
+using System.Collections.Generic;
+using System.Linq;
 using DataStore.Domain;
+using NHibernate.Linq;
 
 namespace DataStore.Repositories
 {
@@ -49,6 +52,41 @@ namespace DataStore.Repositories
         {
             var session = _unitOfWork.Session;
             session.Update(editor);
+        }
+
+        public IEnumerable<Editor> All
+        {
+            get { return _unitOfWork.Session.Query<Editor>().ToList(); }
+        }
+
+        public Editor Get(object id)
+        {
+            return _unitOfWork.Session.Get<Editor>(id);
+        }
+
+        public void DeleteAll()
+        {
+            _unitOfWork.Session.Query<Editor>().Delete();
+        }
+
+        public bool Exists(Editor entity)
+        {
+            return _unitOfWork.Session.Query<Editor>().Any(item => item.Id == entity.Id);
+        }
+
+        public bool IsEmpty
+        {
+            get { return !_unitOfWork.Session.Query<Editor>().Any(); }
+        }
+
+        public int Count(Editor entity)
+        {
+            return _unitOfWork.Session.Query<Editor>().Count(item => item.Id == entity.Id);
+        }
+
+        public int CountAll()
+        {
+            return _unitOfWork.Session.Query<Editor>().Count();
         }
 
         #endregion

@@ -1,4 +1,7 @@
+using System.Collections.Generic;
+using System.Linq;
 using DataStore.Domain;
+using NHibernate.Linq;
 
 namespace DataStore.Repositories
 {
@@ -51,6 +54,41 @@ namespace DataStore.Repositories
         {
             var session = _unitOfWork.Session;
             session.Update(extra);
+        }
+
+        public IEnumerable<Extra> All
+        {
+            get { return _unitOfWork.Session.Query<Extra>().ToList(); }
+        }
+
+        public Extra Get(object id)
+        {
+            return _unitOfWork.Session.Get<Extra>(id);
+        }
+
+        public void DeleteAll()
+        {
+            _unitOfWork.Session.Query<Extra>().Delete();
+        }
+
+        public bool Exists(Extra entity)
+        {
+            return _unitOfWork.Session.Query<Extra>().Any(item => item.Id == entity.Id);
+        }
+
+        public bool IsEmpty
+        {
+            get { return !_unitOfWork.Session.Query<Extra>().Any(); }
+        }
+
+        public int Count(Extra entity)
+        {
+            return _unitOfWork.Session.Query<Extra>().Count(item => item.Id == entity.Id);
+        }
+
+        public int CountAll()
+        {
+            return _unitOfWork.Session.Query<Extra>().Count();
         }
 
         #endregion

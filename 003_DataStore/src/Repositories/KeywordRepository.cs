@@ -71,11 +71,11 @@ namespace DataStore.Repositories
             _unitOfWork.Session.Update(keyword);
         }
 
-        IEnumerable<Keyword> IRepository<Keyword>.All
+        public IEnumerable<Keyword> All
         {
             // ToList runs the query at once, so the result stays readable after the session is
             // closed.
-            get { return _unitOfWork.Session.Linq<Keyword>().ToList(); }
+            get { return _unitOfWork.Session.Query<Keyword>().ToList(); }
         }
 
         public bool Exists(Keyword entity)

@@ -80,13 +80,13 @@ namespace DataStore.Repositories {
         /// This is implemented explicitly, so it can only be reached through an
         /// IRepository&lt;Language&gt; reference.
         /// </summary>
-        IEnumerable<Language> IRepository<Language>.All {
+        public IEnumerable<Language> All {
             get {
                 var session = _unitOfWork.Session;
                 
                 // ToList runs the query right away, while the session is open. The result is
                 // sorted by Name and is empty when no rows exist.
-                return session.Linq<Language>().OrderBy(language => language.Name).ToList();
+                return session.Query<Language>().OrderBy(language => language.Name).ToList();
             }
         }
 

@@ -73,7 +73,7 @@ namespace DataStore.Repositories
         /// </summary>
         public IEnumerable<Link> All
         {
-            get { return _unitOfWork.Session.Linq<Link>().ToList(); }
+            get { return _unitOfWork.Session.Query<Link>().ToList(); }
         }
 
         public bool Exists(Link entity)

@@ -80,11 +80,11 @@ namespace DataStore.Repositories
         /// Explicit interface implementation, so this is reachable only through an
         /// IRepository&lt;Person&gt; reference. It loads every row into a list.
         /// </summary>
-        IEnumerable<Person> IRepository<Person>.All
+        public IEnumerable<Person> All
         {
             get {
                 ISession session = _unitOfWork.Session;
-                return session.Linq<Person>().ToList();
+                return session.Query<Person>().ToList();
             }
         }
 

@@ -7,6 +7,8 @@ using NHibernate.Linq;
 
 namespace DataStore.Repositories
 {
+    using Properties = DataStore.Domain.Properties;
+
     /// <summary>
     /// Repository for the single settings record; Init creates it and Current reads or replaces it,
     /// most other members throw.
@@ -27,6 +29,7 @@ namespace DataStore.Repositories
         public void Init()
         {
             _unitOfWork.Session.Save(new Properties());
+            _unitOfWork.Flush();
         }
 
         /// <summary>
@@ -35,7 +38,7 @@ namespace DataStore.Repositories
         /// </summary>
         public Properties Current
         {
-            get { return _unitOfWork.Session.Linq<Properties>().FirstOrDefault(); }
+            get { return _unitOfWork.Session.Query<Properties>().FirstOrDefault(); }
             set { _unitOfWork.Session.Update(value); }
         }
 
@@ -46,7 +49,7 @@ namespace DataStore.Repositories
         public Properties Get(object id)
         {
             Contract.Requires(id != null);
-            return _unitOfWork.Session.Linq<Properties>().FirstOrDefault();
+            return _unitOfWork.Session.Query<Properties>().FirstOrDefault();
         }
 
         public void Delete(Properties entity)

@@ -74,9 +74,9 @@ namespace DataStore.Repositories
         /// Loads every format into a list immediately, so no query stays open after the call
         /// returns.
         /// </summary>
-        IEnumerable<PublishingFormat> IRepository<PublishingFormat>.All
+        public IEnumerable<PublishingFormat> All
         {
-            get { return _unitOfWork.Session.Linq<PublishingFormat>().ToList(); }
+            get { return _unitOfWork.Session.Query<PublishingFormat>().ToList(); }
         }
 
         public bool Exists(PublishingFormat entity)

@@ -1,7 +1,9 @@
 using System;
 using System.Data;
+using System.Data.Common;
 
 using NHibernate;
+using NHibernate.Engine;
 using NHibernate.SqlTypes;
 using NHibernate.UserTypes;
 
@@ -57,7 +59,7 @@ namespace DataStore.Domain.NHibExtensions
             get { return false; }
         }
 
-        public object NullSafeGet(IDataReader rs, string[] names, object owner)
+        public object NullSafeGet(DbDataReader rs, string[] names, ISessionImplementor session, object owner)
         {
             // Only the first column name is used, matching the single entry in SqlTypes.
             int index = rs.GetOrdinal(names[0]);
@@ -78,17 +80,17 @@ namespace DataStore.Domain.NHibExtensions
             }
         }
 
-        public void NullSafeSet(IDbCommand cmd, object value, int index)
+        public void NullSafeSet(DbCommand cmd, object value, int index, ISessionImplementor session)
         {
             // Both null and DBNull are written as a database null.
             if (null == value || value == DBNull.Value)
             {
-                NHibernateUtil.String.NullSafeSet(cmd, null, index);
+                NHibernateUtil.String.NullSafeSet(cmd, null, index, session);
                 return;
             }
             var uri = (Uri) value;
             // Writes AbsoluteUri, so only absolute URIs can be stored; a relative one throws.
-            NHibernateUtil.String.Set(cmd, uri.AbsoluteUri, index);
+            NHibernateUtil.String.Set(cmd, uri.AbsoluteUri, index, session);
         }
 
         /// <summary>
