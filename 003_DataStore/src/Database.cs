@@ -387,6 +387,7 @@ namespace DataStore
                     WriteKeywords( unitOfWork );
                     WritePublishingFormat( unitOfWork );
                     WriteCountry( unitOfWork );
+                    WriteLanguage( unitOfWork );
                     unitOfWork.CommitTransaction();
                 }
                 catch (Exception)
@@ -424,7 +425,7 @@ namespace DataStore
             }
 
             /// <summary>
-            /// This one is not called from Write, so languages are not seeded by it.
+            /// Seeds the languages the book dialog offers, keeping the Guid given in the file.
             /// </summary>
             public static void WriteLanguage(UnitOfWork unitOfWork) {
                 Assembly a = Assembly.GetExecutingAssembly();

@@ -18,7 +18,7 @@ namespace BookCataloger.Tests
 
         static Bookshelf()
         {
-            Directory.CreateDirectory(Home);
+            Directory.CreateDirectory(Path.Combine(Home, ".config"));
             Environment.SetEnvironmentVariable("HOME", Home);
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", null);
             var container = new UnityContainer();

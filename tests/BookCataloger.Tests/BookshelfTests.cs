@@ -28,6 +28,7 @@ namespace BookCataloger.Tests
                 Assert.True(countries.Count > 200);
                 var poland = countries.Single(c => c.Code == "PL");
                 Assert.Equal("Poland", poland.Name);
+                Assert.Contains("English", new LanguageRepository(unit).All.Select(l => l.Name));
             }
         }
     }
