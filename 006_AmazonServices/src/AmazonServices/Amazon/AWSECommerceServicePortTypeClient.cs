@@ -5,18 +5,6 @@ namespace AmazonServices.Amazon {
         public AWSECommerceServicePortTypeClient() {
         }
 
-        public AWSECommerceServicePortTypeClient(string endpointConfigurationName) : 
-                base(endpointConfigurationName) {
-        }
-
-        public AWSECommerceServicePortTypeClient(string endpointConfigurationName, string remoteAddress) : 
-                base(endpointConfigurationName, remoteAddress) {
-        }
-
-        public AWSECommerceServicePortTypeClient(string endpointConfigurationName, System.ServiceModel.EndpointAddress remoteAddress) : 
-                base(endpointConfigurationName, remoteAddress) {
-        }
-
         public AWSECommerceServicePortTypeClient(System.ServiceModel.Channels.Binding binding, System.ServiceModel.EndpointAddress remoteAddress) : 
                 base(binding, remoteAddress) {
         }
