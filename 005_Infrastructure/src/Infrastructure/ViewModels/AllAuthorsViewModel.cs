@@ -3,7 +3,7 @@ using System.Collections.ObjectModel;
 using System.Threading;
 using System.Windows.Threading;
 using Microsoft.Practices.Composite.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using DataStore;
 using DataStore.Repositories;
 using DataStore.Domain;

@@ -2,7 +2,7 @@ using System.Collections.ObjectModel;
 using DataStore.Domain;
 using DataStore.Repositories;
 using Microsoft.Practices.Composite.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 
 namespace Infrastructure.ViewModels

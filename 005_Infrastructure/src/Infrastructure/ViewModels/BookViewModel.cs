@@ -3,6 +3,7 @@ namespace Infrastructure.ViewModels
     using System;
     using System.Collections.Generic;
     using DataStore.Domain;
+    using Range = DataStore.Domain.Range;
     using DataStore.Repositories;
     using System.Collections.ObjectModel;
     using System.Collections.Specialized;
@@ -10,7 +11,7 @@ namespace Infrastructure.ViewModels
     using System.Linq;
     using System.Windows.Input;
     using Microsoft.Practices.Composite.Events;
-    using Microsoft.Practices.Unity;
+    using Unity;
 
     using DataStore;
     using Infrastructure;

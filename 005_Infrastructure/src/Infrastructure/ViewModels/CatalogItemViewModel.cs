@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Input;
 using DataStore;
 using DataStore.Domain;
+using Range = DataStore.Domain.Range;
 using DataStore.Repositories;
 using Microsoft.Practices.Composite.Events;
 

@@ -4,7 +4,7 @@ using System.Diagnostics.Contracts;
 using DataStore.Domain;
 using Infrastructure.Events;
 using Microsoft.Practices.Composite.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace Infrastructure.ViewModels
 {

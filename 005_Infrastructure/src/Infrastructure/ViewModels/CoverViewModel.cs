@@ -3,7 +3,7 @@ using DataStore;
 using DataStore.Domain;
 using DataStore.Repositories;
 using Microsoft.Practices.Composite.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace Infrastructure.ViewModels
 {

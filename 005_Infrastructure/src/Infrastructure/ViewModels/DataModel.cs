@@ -4,7 +4,7 @@ using System.Diagnostics;
 using System.Windows.Threading;
 using log4net;
 using Microsoft.Practices.Composite.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace Infrastructure.ViewModels
 {

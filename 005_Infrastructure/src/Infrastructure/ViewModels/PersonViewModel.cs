@@ -10,7 +10,7 @@ using DataStore.Repositories;
 using Infrastructure.Events;
 using Microsoft.Practices.Composite.Commands;
 using Microsoft.Practices.Composite.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace Infrastructure.ViewModels
 {
