@@ -1,6 +1,6 @@
 using Microsoft.Practices.Composite.Modularity;
 using Microsoft.Practices.Composite.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
 using DocumentCommentModule.Views;
 using log4net;
 

@@ -2,7 +2,7 @@ using System.Windows;
 using log4net;
 using Microsoft.Practices.Composite.Modularity;
 using Microsoft.Practices.Composite.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
 using Infrastructure;
 using DocumentDetailsModule.Views;
 

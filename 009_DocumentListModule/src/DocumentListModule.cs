@@ -1,7 +1,8 @@
 using log4net;
 using Microsoft.Practices.Composite.Modularity;
 using Microsoft.Practices.Composite.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Lifetime;
 using DocumentListModule.Views;
 using DocumentListModule.Services;
 using System.Windows;

@@ -1,16 +1,14 @@
 using Microsoft.Practices.Composite.Modularity;
 using Microsoft.Practices.Composite.Regions;
-using Microsoft.Practices.Unity;
-using BL.CurrentData;
-using DataStore.Services;
+using Unity;
+using Infrastructure.CurrentData;
 using ExportWordBibModule.Views;
 using DataStore;
 using log4net;
 using log4net.Core;
 using log4net.Repository.Hierarchy;
 using System.Windows.Input;
-using BL.Services;
-using Microsoft.Windows.Controls.Ribbon;
+using Infrastructure.Services;
 using Microsoft.WindowsAPICodePack.Dialogs;
 using DataStore.Domain;
 using DataStore.Repositories;
@@ -60,26 +58,22 @@ namespace ExportWordBibModule
         /// Registers commands to menues / toolbars in ribbon.
         /// </summary>
         private void RegisterExportMenu() {
-            RibbonApplicationSplitMenuItem exportMenu = new RibbonApplicationSplitMenuItem();
-            RibbonCommand winBibCommand = new RibbonCommand {
-                LabelTitle = "Word Bibliography"
-            };
+            var exportButton = new Fluent.Button { Text = "Word Bibliography" };
 
-            // The handler stays attached for the life of the module because the command is never
+            // The handler stays attached for the life of the module because the button is never
             // removed.
-            winBibCommand.Executed += WinBibExportPressed;
-            exportMenu.Command = winBibCommand;
+            exportButton.Click += WinBibExportPressed;
             
             var ribbonService = _container.Resolve<IRibbonService>();
             // Registration must run after the container can supply IRibbonService, which is why it
             // is called from Initialize rather than from the constructor.
-            ribbonService.AddSplitMenuItem(RibbonMenu.Export, exportMenu);
+            ribbonService.AddSplitMenuItem(RibbonMenu.ExportList, exportButton);
         }
         
         /// <summary>
         /// Handles export via MenuItem Export-WinBib.
         /// </summary>
-        private void WinBibExportPressed(object sender, ExecutedRoutedEventArgs args)
+        private void WinBibExportPressed(object sender, System.Windows.RoutedEventArgs args)
         {
             // The dialog is created for each press, so no state carries over between exports.
             CommonSaveFileDialog dialog = new CommonSaveFileDialog("BioExport");

@@ -1,10 +1,10 @@
 using System;
-using Microsoft.Practices.Unity;
-using BL.ViewModels;
+using Unity;
+using Infrastructure.ViewModels;
 using Microsoft.Practices.Composite.Events;
 using Microsoft.Practices.Composite.Presentation.Commands;
 using System.Windows.Threading;
-using BL.Events;
+using Infrastructure.Events;
 
 namespace DocumentCommentModule.Views
 {

@@ -2,10 +2,9 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 using Microsoft.Practices.Composite.Events;
-using BL.Configuration;
-using BL.Controls;
-using BL.Events;
-using BL.ViewModels;
+using Infrastructure.Controls;
+using Infrastructure.Events;
+using Infrastructure.ViewModels;
 using System.Windows.Threading;
 
 namespace DocumentCommentModule.Views
@@ -33,7 +32,7 @@ namespace DocumentCommentModule.Views
       set { CommentEditor.Document = value; }
     }
 
-    public BL.Controls.RtfEditor Editor
+    public Infrastructure.Controls.RtfEditor Editor
     {
       get { return CommentEditor;}
     }

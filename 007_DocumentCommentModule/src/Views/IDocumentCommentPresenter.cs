@@ -1,4 +1,4 @@
-using BL.ViewModels;
+using Infrastructure.ViewModels;
 
 namespace DocumentCommentModule.Views
 {

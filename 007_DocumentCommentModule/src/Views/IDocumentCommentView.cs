@@ -1,6 +1,6 @@
 using System.ComponentModel;
-using BL.ViewModels;
-using BL.Controls;
+using Infrastructure.ViewModels;
+using Infrastructure.Controls;
 using System.Windows.Threading;
 
 namespace DocumentCommentModule.Views

@@ -1,7 +1,7 @@
 using Infrastructure.ViewModels;
 using Infrastructure.Events;
 using Microsoft.Practices.Composite.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace DocumentDetailsModule.Views
 {

@@ -1,5 +1,5 @@
 using System.Collections.ObjectModel;
-using BL.ViewModels;
+using Infrastructure.ViewModels;
 
 namespace DocumentListModule.Services
 {

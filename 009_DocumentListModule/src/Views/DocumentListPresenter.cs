@@ -1,9 +1,9 @@
 using System;
 using System.Windows.Threading;
-using BL.Events;
-using BL.ViewModels;
+using Infrastructure.Events;
+using Infrastructure.ViewModels;
 using Microsoft.Practices.Composite.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace DocumentListModule.Views
 {

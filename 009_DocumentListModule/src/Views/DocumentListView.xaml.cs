@@ -1,7 +1,7 @@
 using System.Windows.Controls;
 using System.Windows.Threading;
-using BL.Events;
-using BL.ViewModels;
+using Infrastructure.Events;
+using Infrastructure.ViewModels;
 using Microsoft.Practices.Composite.Events;
 namespace DocumentListModule.Views
 {

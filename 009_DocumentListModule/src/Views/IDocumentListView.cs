@@ -1,6 +1,6 @@
 using System.Collections.ObjectModel;
 using System.Windows.Threading;
-using BL.ViewModels;
+using Infrastructure.ViewModels;
 using Microsoft.Practices.Composite.Events;
 
 namespace DocumentListModule.Views

@@ -4,8 +4,8 @@ using DataStore.Repositories;
 using System.Text;
 using System.Windows;
 using System.Windows.Controls;
-using BL.CurrentData;
-using Microsoft.Practices.Unity;
+using Infrastructure.CurrentData;
+using Unity;
 using System.IO;
 using DataStore.Domain;
 
