@@ -14,6 +14,8 @@ namespace UI
         protected override void OnStartup(StartupEventArgs e)
         {
             base.OnStartup(e);
+            AppDomain.CurrentDomain.UnhandledException += CurrentDomain_UnhandledException;
+            DispatcherUnhandledException += AppDispatcherUnhandledException;
             var bootstrapper = new Bootstrapper();
             bootstrapper.Run();
         }

@@ -21,7 +21,7 @@ using Infrastructure.Platform;
 using Microsoft.Practices.Composite.Events;
 using Microsoft.Practices.Composite.Presentation.Events;
 using Microsoft.Practices.Composite.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
 using Infrastructure.Events;
 using Infrastructure.ViewModels;
 using System.Threading;
@@ -29,6 +29,7 @@ using UI.Dialogs;
 using AvalonDock;
 using DataStore.Repositories;
 using UI.Dialogs.Dictionaries;
+using UI.Controls;
 
 namespace UI
 {
@@ -476,7 +477,7 @@ namespace UI
                 {
                     foreach (Layout layout in layouts)
                     {
-                        LayoutSelector.Items.Add(new Microsoft.Windows.Controls.Ribbon.RibbonComboBoxItem()
+                        LayoutSelector.Items.Add(new ComboBoxItem()
                         {
                             Content = layout,
                             Name = layout.DisplayName
@@ -492,10 +493,10 @@ namespace UI
 
             private void LayoutSelector_SelectionChanged(object sender, RoutedEventArgs e)
             {
-                var ribbon = sender as Microsoft.Windows.Controls.Ribbon.RibbonComboBox;
+                var ribbon = sender as ComboBox;
                 if (ribbon != null)
                 {
-                    var selectedItem = ribbon.SelectedItem as Microsoft.Windows.Controls.Ribbon.RibbonComboBoxItem;
+                    var selectedItem = ribbon.SelectedItem as ComboBoxItem;
                     if (selectedItem != null)
                     {
                         // Only items whose Content is a Layout restore anything. Any other

@@ -41,6 +41,16 @@ namespace Fluent
         {
             get { return _groups.Children; }
         }
+
+        /// <summary>Raised when this tab becomes the selected one.</summary>
+        public event RoutedEventHandler Selected;
+
+        protected override void OnSelected(RoutedEventArgs e)
+        {
+            base.OnSelected(e);
+            if (Selected != null)
+                Selected(this, e);
+        }
     }
 
     [ContentProperty("Items")]

@@ -8,7 +8,7 @@ using Infrastructure.ViewModels;
 
 namespace UI.Controls
 {
-    public partial class About : UserControl
+    public partial class About : Window
     {
         public About()
         {

@@ -68,7 +68,7 @@ namespace UI.Controls
             }
         }
         /// <summary>
-        /// The slider snaps to whole ticks 1 to 3, mapped to Thumb, Medium and Large; any other
+        /// The slider snaps to whole ticks 1 to 3, mapped to Small, Medium and Large; any other
         /// value leaves Size unchanged.
         /// </summary>
         private void Size_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
@@ -76,9 +76,9 @@ namespace UI.Controls
             // ValueChanged can fire during InitializeComponent, before _cover is assigned.
             if (_cover == null)
                 return;
-            if (Size.Value == 1)    // Thumb
+            if (Size.Value == 1)    // Small
             {
-                _cover.Size = CoverSize.Thumb;
+                _cover.Size = CoverSize.Small;
             }
             else if (Size.Value == 2) // Medium
             {

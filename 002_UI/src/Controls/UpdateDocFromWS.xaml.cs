@@ -226,7 +226,7 @@ namespace UI.Controls
                           var thumbnail = new Cover
                                      {
                                          Path =
-                                             new Link {Location = LinkType.Remote, Uri = amazonCovers.Thumbnail}
+                                             new Link {Location = LinkType.Online, Uri = amazonCovers.Thumbnail}
                                      };
                           // Cover may still be null for a book that has never had a cover, so the
                           // list is created on first use.

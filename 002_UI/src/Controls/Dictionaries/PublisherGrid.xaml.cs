@@ -1,13 +1,11 @@
 using System.Collections;
-using Infrastructure.Descriptions;
 using Infrastructure.Services;
 using Infrastructure.ViewModels;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Windows;
 using System.Windows.Controls;
 using DataStore;
 using Infrastructure;
-using UI.Windows.Dictionaries;
 
 namespace UI.Controls.Dictionaries
 {

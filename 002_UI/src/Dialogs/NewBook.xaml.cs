@@ -8,20 +8,11 @@ namespace UI {
     /// <summary>
     /// NewBook
     /// </summary>
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-    public class NewBook : System.Windows.Window, System.Windows.Markup.IComponentConnector {
+    public partial class NewBook : System.Windows.Window {
         
         private Microsoft.Practices.Composite.Events.IEventAggregator _eventAggregator;
         
         private DialogMode _mode;
-        
-        internal System.Windows.Controls.DockPanel contentDockPanel;
-        
-        internal global::UI.Controls.AddCancel addCancel;
-        
-        internal global::UI.BookControl addBookControl;
-        
-        private bool _contentLoaded;
         
         public NewBook() {
             this.InitializeComponent();
@@ -137,58 +128,6 @@ namespace UI {
                             });
                 }
             }
-        }
-        
-        /// <summary>
-        /// InitializeComponent
-        /// </summary>
-        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        public void InitializeComponent() {
-            if (_contentLoaded) {
-                return;
-            }
-            _contentLoaded = true;
-            System.Uri resourceLocater = new System.Uri("/BookCataloger;component/dialogs/newbook.xaml", System.UriKind.Relative);
-            
-            #line 1 "..\..\..\dialogs\newbook.xaml"
-            System.Windows.Application.LoadComponent(this, resourceLocater);
-            
-            #line default
-            #line hidden
-        }
-        
-        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Never)]
-        internal System.Delegate _CreateDelegate(System.Type delegateType, string handler) {
-            return System.Delegate.CreateDelegate(delegateType, this, handler);
-        }
-        
-        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Never)]
-        void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target) {
-            switch (connectionId)
-            {
-            case 1:
-            this.contentDockPanel = ((System.Windows.Controls.DockPanel)(target));
-            return;
-            case 2:
-            this.addCancel = ((global::UI.Controls.AddCancel)(target));
-            return;
-            case 3:
-            
-            #line 29 "..\..\..\dialogs\newbook.xaml"
-            ((System.Windows.Controls.Button)(target)).Click += new System.Windows.RoutedEventHandler(this.Button_Click);
-            
-            #line default
-            #line hidden
-            return;
-            case 4:
-            this.addBookControl = ((global::UI.BookControl)(target));
-            return;
-            }
-            this._contentLoaded = true;
         }
     }
 }
