@@ -55,6 +55,9 @@ namespace UI
             var allCompanies = new AllCompaniesViewModel();
             Publishers.ItemsSource = allCompanies.Companies;
             Publishers.DisplayMemberPath = "Name";
+            store.ItemsSource = allCompanies.Companies;
+            condition.ItemsSource = new AllConditionsViewModel(_eventAggregator).PublishingFormats;
+            Owner.ItemsSource = new AllPeopleViewModel(_eventAggregator).People;
 
             GetAuthors();
             LoadLinks();
@@ -350,7 +353,7 @@ namespace UI
                 }
                 else
                 {
-                    manager.SetEditDefault(format.SelectedItem);
+                    manager.SetEditDefault(condition.SelectedValue);
                 }
 
             }

@@ -530,7 +530,7 @@ namespace UI
                 }
                 else if (sender == ShowConditionDictionary)
                 {
-                    manager = Dictionary.Binding;
+                    manager = Dictionary.Condition;
                 }
                 else
                 {

@@ -50,8 +50,9 @@ namespace UI.Controls
         {
             // Only one search thread is tracked; starting a new search aborts the previous one so
             // a stale result does not overwrite the grid.
-            if (searchThread != null)
-                searchThread.Abort();
+            // A thread cannot be aborted on .NET; the previous one is forgotten instead, and
+            // SearchWS shows only the results of the current search thread.
+            searchThread = null;
         }
         #endregion
 
@@ -126,7 +127,20 @@ namespace UI.Controls
         {
             var param = parameter as SearchParameter;
             var service = new Books();
-            _foundBooks = service.SearchParsed(param.Book, param.Page, ResponseGroup.Medium);
+            BookSearchResponse found;
+            try
+            {
+                found = service.SearchParsed(param.Book, param.Page, ResponseGroup.Medium);
+            }
+            catch (Exception ex)
+            {
+                // An unreachable or failing service ends this search, not the program.
+                progress.Close();
+                Dispatcher.BeginInvoke(new Action(() => MessageBox.Show("The book search failed: " + ex.Message, "Update from web")));
+                return;
+            }
+            if (Thread.CurrentThread != searchThread) return;
+            _foundBooks = found;
 
             if (_foundBooks != null)
             {

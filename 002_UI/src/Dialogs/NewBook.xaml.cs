@@ -17,13 +17,11 @@ namespace UI {
         public NewBook() {
             this.InitializeComponent();
             this._eventAggregator = Infrastructure.CurrentData.Current.Container.Resolve<Microsoft.Practices.Composite.Events.IEventAggregator>();
-            this.addCancel.AddButton.Command = this.addBookControl.BookVM.SaveCommand;
         }
         
         public NewBook(Infrastructure.ViewModels.BookViewModel bookVM) : 
                 this() {
             this.addBookControl.BookVM = bookVM;
-            this.addCancel.AddButton.Command = this.addBookControl.BookVM.SaveCommand;
         }
         
         public NewBook(Infrastructure.ViewModels.BookViewModel catalogItemVM, DialogMode mode) : 
@@ -121,11 +119,12 @@ namespace UI {
                                 Infrastructure.Managers.CoverManager cm = new Infrastructure.Managers.CoverManager();
                                 string path = cm.Download(cover.Path.Uri);
                                 cover.Path.Uri = new System.Uri(path);
-                                System.Collections.Generic.IList<Infrastructure.ViewModels.CoverViewModel> covers = this.addBookControl.BookVM.Cover;
-                                lock (covers) {
-                                    covers.Add(new Infrastructure.ViewModels.CoverViewModel(cover));
-                                }
                             });
+                    // The covers are added here, on the UI thread, once every download is done:
+                    // adding one rebinds BookControl's cover grids.
+                    foreach (DataStore.Domain.Cover cover in amazonBook.Cover) {
+                        this.addBookControl.BookVM.Cover.Add(new Infrastructure.ViewModels.CoverViewModel(cover));
+                    }
                 }
             }
         }

@@ -88,7 +88,7 @@ namespace UI.Controls.Dictionaries
     {
       if (Selected != null)
       {
-        foreach (PublishingFormat editName in Bindings.Items)
+        foreach (PublishingFormatViewModel editName in Bindings.Items)
         {
           if (editName.Id == _selected.Id)
           {
@@ -110,7 +110,7 @@ namespace UI.Controls.Dictionaries
 
     private void Bindings_SelectionChanged(object sender, SelectionChangedEventArgs e)
     {
-      _selected = Bindings.SelectedItem as PublishingFormat;
+      _selected = Bindings.SelectedItem is PublishingFormatViewModel ? ((PublishingFormatViewModel)Bindings.SelectedItem).Item : null;
       OnSelectionChanged(sender, e);
     }
   }

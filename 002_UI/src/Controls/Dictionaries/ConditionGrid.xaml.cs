@@ -92,7 +92,7 @@ namespace UI.Controls.Dictionaries
         {
             if (Selected != null)
             {
-                foreach (Condition editName in Conditions.Items)
+                foreach (ConditionViewModel editName in Conditions.Items)
                 {
                     if (editName.Id == _selected.Id)
                     {
@@ -117,7 +117,7 @@ namespace UI.Controls.Dictionaries
         /// </summary>
         private void Conditions_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            _selected = Conditions.SelectedItem as Condition;
+            _selected = Conditions.SelectedItem is ConditionViewModel ? ((ConditionViewModel)Conditions.SelectedItem).Item : null;
             OnSelectionChanged(sender, e);
         }
     }

@@ -63,6 +63,11 @@ namespace UI.Dialogs.Dictionaries
         {
             _editPublisher.Save.Execute(null);
         }
+        public override void Delete()
+        {
+            _editPublisher.Item.DeleteCommand.Execute(null);
+        }
+
         public override void Save()
         {
             _addPublisher.Save.Execute(null);

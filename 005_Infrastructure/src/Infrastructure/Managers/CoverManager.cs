@@ -71,7 +71,9 @@ namespace Infrastructure.Managers
             Contract.Requires(path != null);
             Contract.Ensures(File.Exists(Contract.Result<string>()));
 
-            var filePath = path.AbsolutePath;
+            CheckCoverDirectory();
+
+            var filePath = path.LocalPath;
             var fileName = GenerateFileName(filePath);
 
             var destinationPath = Path.Combine(CoverFolder, fileName);

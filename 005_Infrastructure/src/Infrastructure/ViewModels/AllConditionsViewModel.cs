@@ -10,8 +10,7 @@ using Microsoft.Practices.Composite.Events;
 namespace Infrastructure.ViewModels
 {
     /// <summary>
-    /// Same background-load pattern as the links list, but no Loaded event is raised, so watchers
-    /// must follow State.
+    /// Same background-load pattern as the links list; Loaded is raised once the conditions are in.
     /// </summary>
     public class AllConditionsViewModel : DataModel
     {
@@ -60,6 +59,7 @@ namespace Infrastructure.ViewModels
                         }
                         unitOfWork.Dispose();
                         State = ModelState.Active;
+                        OnLoaded(this, EventArgs.Empty);
                     }
                         ),
                     DispatcherPriority.ApplicationIdle

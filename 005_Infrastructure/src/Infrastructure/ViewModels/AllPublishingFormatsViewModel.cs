@@ -59,6 +59,7 @@ namespace Infrastructure.ViewModels
                                             // have been enumerated.
                                             unitOfWork.Dispose();
                                             State = ModelState.Active;
+                                            OnLoaded(this, EventArgs.Empty);
                                         }),
                     DispatcherPriority.ApplicationIdle);
             }

@@ -88,9 +88,8 @@ namespace Infrastructure.ViewModels
 
         protected virtual bool CanDelete
         {
-            // A delete command whose subclass does not override this throws when asked whether it
-            // can run.
-            get { throw new NotImplementedException(); }
+            // A view model that does not override this can always be deleted.
+            get { return true; }
         }
 
 
@@ -128,7 +127,8 @@ namespace Infrastructure.ViewModels
 
         protected virtual bool CanSave
         {
-            get { throw new NotImplementedException(); }
+            // A view model that does not override this can always be saved.
+            get { return true; }
         }
     }
 }

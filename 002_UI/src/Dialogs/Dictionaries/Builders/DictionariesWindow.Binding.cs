@@ -53,6 +53,11 @@ namespace UI.Dialogs.Dictionaries.Builders
       _editForm.Save.Execute(null);
     }
 
+    public override void Delete()
+    {
+      _editForm.Item.DeleteCommand.Execute(null);
+    }
+
     public override void Save()
     {
       _addForm.Save.Execute(null);
