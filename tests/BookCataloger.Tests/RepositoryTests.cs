@@ -119,18 +119,6 @@ namespace BookCataloger.Tests
         }
 
         [Fact]
-        public void BookStillLoadsAfterItsPublisherIsDeleted()
-        {
-            var publisher = new Company { Name = "Chilton" };
-            InTransaction(unit => new CompanyRepository(unit).Save(publisher));
-            InTransaction(unit => new BookRepository(unit).SaveOrUpdate(new Book { Title = "Dune", Publisher = publisher }));
-            InTransaction(unit => new CompanyRepository(unit).Delete(publisher));
-            Book book = Read(unit => new BookRepository(unit).All.Single());
-            Assert.Equal("Dune", book.Title);
-            Assert.Null(book.Publisher);
-        }
-
-        [Fact]
         public void KnownAuthorIsFoundByNameAndUnknownIsNot()
         {
             InTransaction(unit => new AuthorRepository(unit).SaveOrUpdate(new Author { FirstName = "Ursula", MiddleName = "K.", LastName = "Le Guin" }));

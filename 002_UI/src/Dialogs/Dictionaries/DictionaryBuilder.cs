@@ -17,9 +17,6 @@ namespace UI.Dialogs.Dictionaries
         public abstract void Update();
         public abstract void Save();
 
-        /// <summary>Deletes the item shown in the edit form.</summary>
-        public abstract void Delete();
-
         public abstract void SetSelected(object item);
 
         public abstract void UpdateGrid(UpdateOperation operation, object item);

@@ -62,14 +62,6 @@ namespace UI.Dialogs.Dictionaries
       OnSaveClicked(sender, e);
     }
 
-    public event System.EventHandler<RoutedEventArgs> DeleteClicked;
-
-    private void DeletePub_Click(object sender, RoutedEventArgs e)
-    {
-      System.EventHandler<RoutedEventArgs> handler = DeleteClicked;
-      if (handler != null) handler(sender, e);
-    }
-
     private void AddPub_Click(object sender, RoutedEventArgs e)
     {
       OnAddClicked(sender, e);

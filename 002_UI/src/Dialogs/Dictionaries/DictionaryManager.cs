@@ -34,11 +34,6 @@ namespace UI.Dialogs.Dictionaries
       // been saved.
       _form.AddClicked += (b, e) => _builder.UpdateGrid(UpdateOperation.Insert, null);
       _form.SaveClicked += (b, e) => _builder.UpdateGrid(UpdateOperation.Update, null);
-      _form.DeleteClicked += (b, e) =>
-                             {
-                               _builder.Delete();
-                               _builder.UpdateGrid(UpdateOperation.Delete, null);
-                             };
     }
 
     public void Show()

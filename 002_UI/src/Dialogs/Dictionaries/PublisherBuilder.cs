@@ -63,14 +63,10 @@ namespace UI.Dialogs.Dictionaries
         {
             _editPublisher.Save.Execute(null);
         }
-        public override void Delete()
-        {
-            _editPublisher.Item.DeleteCommand.Execute(null);
-        }
-
         public override void Save()
         {
             _addPublisher.Save.Execute(null);
+            _addPublisher.Item = new CompanyViewModel(new DataStore.Domain.Company());
         }
 
         public override void SetSelected(object item)

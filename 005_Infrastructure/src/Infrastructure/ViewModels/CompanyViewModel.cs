@@ -195,31 +195,6 @@ namespace Infrastructure.ViewModels
             base.Save();
         }
 
-        /// <summary>
-        /// Deletes the company in its own transaction; a failure rolls back and rethrows.
-        /// </summary>
-        protected override void Delete()
-        {
-            using (UnitOfWork unitOfWork =
-                CurrentData.Current.Container.Resolve<IDatabase>().CreateUnitOfWork())
-            {
-                try
-                {
-                    IRepository<Company> companyRepository = new CompanyRepository(unitOfWork);
-                    unitOfWork.BeginTransaction();
-                    companyRepository.Delete(Item);
-                    unitOfWork.CommitTransaction();
-                }
-                catch
-                {
-                    unitOfWork.RollbackTransaction();
-                    throw;
-                }
-            }
-
-            base.Delete();
-        }
-
         #region IDataErrorInfo Members
 
         public string Error

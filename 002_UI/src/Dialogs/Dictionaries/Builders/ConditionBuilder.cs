@@ -57,14 +57,10 @@ namespace UI.Dialogs.Dictionaries.Builders
       _editForm.Save.Execute(null);
     }
 
-    public override void Delete()
-    {
-      _editForm.Item.DeleteCommand.Execute(null);
-    }
-
     public override void Save()
     {
       _addForm.Save.Execute(null);
+      _addForm.Item = new ConditionViewModel(new DataStore.Domain.Condition());
     }
 
     public override void SetSelected(object item)
