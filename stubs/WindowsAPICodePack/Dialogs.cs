@@ -1,4 +1,4 @@
-// Stand-in for Microsoft.WindowsAPICodePack.Dialogs: the common file dialogs hand on to WPF's
+// Stand-in for Microsoft.WindowsAPICodePack.Dialogs: the common file and folder dialogs hand on to WPF's
 // Microsoft.Win32 dialogs and the task dialog to MessageBox.
 using System;
 using System.Collections.Generic;
@@ -62,7 +62,7 @@ namespace Microsoft.WindowsAPICodePack.Dialogs
         public bool EnsureValidNames { get; set; }
         public string InitialDirectory { get; set; }
         public Collection<CommonFileDialogFilter> Filters { get; private set; }
-        public string FileName { get; private set; }
+        public string FileName { get; protected set; }
 
         public void AddPlace(string path, FileDialogAddPlaceLocation location)
         {
@@ -71,7 +71,7 @@ namespace Microsoft.WindowsAPICodePack.Dialogs
 
         protected abstract Microsoft.Win32.FileDialog CreateDialog();
 
-        public CommonFileDialogResult ShowDialog()
+        public virtual CommonFileDialogResult ShowDialog()
         {
             Microsoft.Win32.FileDialog dialog = CreateDialog();
             dialog.Title = Title;
@@ -94,6 +94,20 @@ namespace Microsoft.WindowsAPICodePack.Dialogs
 
     public class CommonOpenFileDialog : CommonFileDialog
     {
+        /// <summary>Picks a folder, through Microsoft.Win32.OpenFolderDialog, instead of a file.</summary>
+        public bool IsFolderPicker { get; set; }
+
+        public override CommonFileDialogResult ShowDialog()
+        {
+            if (!IsFolderPicker)
+                return base.ShowDialog();
+            var dialog = new Microsoft.Win32.OpenFolderDialog { Title = Title, InitialDirectory = InitialDirectory };
+            if (dialog.ShowDialog() != true)
+                return CommonFileDialogResult.Cancel;
+            FileName = dialog.FolderName;
+            return CommonFileDialogResult.Ok;
+        }
+
         protected override Microsoft.Win32.FileDialog CreateDialog()
         {
             return new Microsoft.Win32.OpenFileDialog();

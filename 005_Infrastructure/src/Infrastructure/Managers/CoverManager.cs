@@ -11,8 +11,13 @@ namespace Infrastructure.Managers
         {
             get
             {
+                // A folder chosen in Options comes first.
+                if (!String.IsNullOrEmpty(Settings.Default.CoverFolder))
+                {
+                    return Settings.Default.CoverFolder;
+                }
                 Contract.Requires(!String.IsNullOrEmpty(CurrentData.Current.BookshelfPath));
-                // The folder is named Covers and sits beside the collection file: for
+                // Otherwise the folder is named Covers and sits beside the collection file: for
                 // C:\Books\shelf.db it is C:\Books\Covers. BookshelfPath must be set first.
                 var coverFolder = Path.Combine(Path.GetDirectoryName(CurrentData.Current.BookshelfPath), "Covers");
                 return coverFolder;
@@ -62,9 +67,7 @@ namespace Infrastructure.Managers
         }
 
         /// <summary>
-        /// This copies the file and does not move it; the source stays. The cover folder is not
-        /// created here, so CheckCoverDirectory must already have run. AbsolutePath keeps the URI's
-        /// escaping, so paths with spaces come through as %20.
+        /// This copies the file and does not move it; the source stays.
         /// </summary>
         public string MoveFile(Uri path)
         {
