@@ -41,7 +41,8 @@ namespace UI
             var ex = e.ExceptionObject as Exception;
             LogFatalException(ex);
 
-            ShowExceptionDialog(ex);
+            // The exception may come from a worker thread; the dialog is shown on the UI thread.
+            Current.Dispatcher.Invoke(() => ShowExceptionDialog(ex));
         }
 
         /// <summary>

@@ -148,7 +148,7 @@ namespace UI
             private void RibbonCommand_ExitApplication(object sender, RoutedEventArgs e)
             {
                 _log.Debug("Closing application from ribbon");
-                Application.Current.Shutdown();
+                Close();
             }
 
             private void RibbonCommand_Options(object sender, RoutedEventArgs e)
@@ -479,8 +479,7 @@ namespace UI
                     {
                         LayoutSelector.Items.Add(new ComboBoxItem()
                         {
-                            Content = layout,
-                            Name = layout.DisplayName
+                            Content = layout
                         });
                     }
                     LayoutSelector.SelectionChanged += new SelectionChangedEventHandler(LayoutSelector_SelectionChanged);

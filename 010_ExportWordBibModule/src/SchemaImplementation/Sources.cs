@@ -32,7 +32,7 @@ namespace ExportWordBibModule.SchemaImplementation
                 root.AppendChild(importNode);
             }
 
-            return $"{declaration.InnerXml}\n{doc.InnerXml}";
+            return $"{declaration.OuterXml}\n{doc.InnerXml}";
         }
     }
 }
