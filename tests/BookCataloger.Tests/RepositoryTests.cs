@@ -119,6 +119,40 @@ namespace BookCataloger.Tests
         }
 
         [Fact]
+        public void EditedBooksDictionaryValuesMatchTheListsLoadedApartButNewAuthorsStayDistinct()
+        {
+            var publisher = new Company { Name = "Chilton" };
+            var store = new Company { Name = "Corner Shop" };
+            var owner = new Person { FirstName = "Ann", LastName = "Lee" };
+            var condition = new Condition { Text = "Fine" };
+            InTransaction(unit =>
+            {
+                new CompanyRepository(unit).Save(publisher);
+                new CompanyRepository(unit).Save(store);
+                new PersonRepository(unit).SaveOrUpdate(owner);
+                new ConditionRepository(unit).SaveOrUpdate(condition);
+            });
+            var book = new Book
+            {
+                Title = "Dune", Publisher = publisher, PurchaseStore = store, Owner = owner, Condition = condition,
+                Language = Read(unit => new LanguageRepository(unit).All.First(l => l.Name == "English")),
+                Country = Read(unit => new CountryRepository(unit).All.First(c => c.Code == "US")),
+            };
+            InTransaction(unit => new BookRepository(unit).SaveOrUpdate(book));
+
+            // Edit loads the book in one unit of work and each combo its list in another.
+            Book stored = Read(unit => new BookRepository(unit).Get(book.Id));
+            var companies = Read(unit => new CompanyRepository(unit).All.ToList());
+            Assert.Contains(stored.Publisher, companies);
+            Assert.Contains(stored.PurchaseStore, companies);
+            Assert.Contains(stored.Owner, Read(unit => new PersonRepository(unit).All.ToList()));
+            Assert.Contains(stored.Condition, Read(unit => new ConditionRepository(unit).All.ToList()));
+            Assert.Contains(stored.Language, Read(unit => new LanguageRepository(unit).All.ToList()));
+            Assert.Contains(stored.Country, Read(unit => new CountryRepository(unit).All.ToList()));
+            Assert.NotEqual(new Author { LastName = "Herbert" }, new Author { LastName = "Herbert" });
+        }
+
+        [Fact]
         public void KnownAuthorIsFoundByNameAndUnknownIsNot()
         {
             InTransaction(unit => new AuthorRepository(unit).SaveOrUpdate(new Author { FirstName = "Ursula", MiddleName = "K.", LastName = "Le Guin" }));

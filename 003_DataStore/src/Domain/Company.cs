@@ -175,5 +175,20 @@ namespace DataStore.Domain
         }
 
         #endregion
+
+        /// <summary>
+        /// Identity is the Id, as for PublishingFormat, so the same row loaded in another unit of
+        /// work compares equal; an unsaved company (empty Id) equals only itself.
+        /// </summary>
+        public override bool Equals(object obj)
+        {
+            var other = obj as Company;
+            return ReferenceEquals(this, other) || (other != null && Id != Guid.Empty && other.Id == Id);
+        }
+
+        public override int GetHashCode()
+        {
+            return Id.GetHashCode();
+        }
     }
 }

@@ -77,5 +77,20 @@ namespace DataStore.Domain
             Flag = country.Flag;
         }
         #endregion
+
+        /// <summary>
+        /// Identity is the Id, as for PublishingFormat, so the same row loaded in another unit of
+        /// work compares equal; an unsaved country (empty Id) equals only itself.
+        /// </summary>
+        public override bool Equals(object obj)
+        {
+            var other = obj as Country;
+            return ReferenceEquals(this, other) || (other != null && Id != Guid.Empty && other.Id == Id);
+        }
+
+        public override int GetHashCode()
+        {
+            return Id.GetHashCode();
+        }
     }
 }

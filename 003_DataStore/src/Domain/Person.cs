@@ -168,7 +168,20 @@ namespace DataStore.Domain
 
         #endregion
 
+        /// <summary>
+        /// Identity is the Id, as for PublishingFormat, so the same row loaded in another unit of
+        /// work compares equal; an unsaved person (empty Id) equals only itself.
+        /// </summary>
+        public override bool Equals(object obj)
+        {
+            var other = obj as Person;
+            return ReferenceEquals(this, other) || (other != null && Id != Guid.Empty && other.Id == Id);
+        }
 
+        public override int GetHashCode()
+        {
+            return Id.GetHashCode();
+        }
     }
 
     public class Author : Person
