@@ -175,6 +175,9 @@ namespace UI
             // string.
             get
             {
+                // A tick still being edited in either grid is committed first, so it is copied too.
+                CategoryList.dataGrid1.CommitEdit(DataGridEditingUnit.Row, true);
+                KeywordList.dataGrid1.CommitEdit(DataGridEditingUnit.Row, true);
                 _book.Categories = CategoryList.SelectedCategories;
                 _book.Keywords = KeywordList.SelectedKeywords;
                 if (string.IsNullOrEmpty(Comment.Document))

@@ -401,6 +401,12 @@ namespace UI
                 var book = _currentItem as BookViewModel;
                 if (book != null)
                 {
+                    // The dialog edits a fresh copy of the stored book, so a cancelled edit leaves
+                    // the list row as it was; a saved one replaces the row by Id.
+                    using (var unit = CurrentData.Current.Container.Resolve<IDatabase>().CreateUnitOfWork())
+                    {
+                        book = new BookViewModel(_eventAggregator, new BookRepository(unit).Get(book.Id));
+                    }
                     var window = new NewBook(book, DialogMode.Update);
                     window.Owner = this;
                     window.ShowDialog();

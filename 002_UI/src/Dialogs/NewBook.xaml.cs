@@ -48,7 +48,7 @@ namespace UI {
         
         private void addButton_Click(object sender, System.Windows.RoutedEventArgs e) {
             NHibernate.Validator.Engine.ValidatorEngine validator = Infrastructure.CurrentData.Current.Container.Resolve<NHibernate.Validator.Engine.ValidatorEngine>();
-            bool isValid = validator.IsValid(this.addBookControl.BookVM.Book);
+            bool isValid = validator.IsValid(this.addBookControl.Book);
             if (isValid) {
                 try {
                     this.addBookControl.BookVM.SaveCommand.Execute(null);

@@ -958,6 +958,7 @@ namespace Infrastructure.ViewModels
                 catch
                 {
                     uow.RollbackTransaction();
+                    throw;
                 }
             }
         }
