@@ -112,12 +112,14 @@ namespace DataStore
 
         /// <summary>
         /// Disposes every cached bookshelf factory and starts a new cache, so the next open for any
-        /// path builds a new factory. The settings factory is only dropped, not disposed.
+        /// path builds a new factory. The settings factory is disposed and dropped too.
         /// </summary>
         public void Reset()
         {
             lock (Lockable)
             {
+                if (_configurationSessionFactory != null)
+                    _configurationSessionFactory.Dispose();
                 _configurationSessionFactory = null;
                 foreach( var _pool in _bookshelfSessionFactory.Values ) {
                     _pool.Dispose();
@@ -160,6 +162,8 @@ namespace DataStore
                 if (!File.Exists(settings) || reinit) {
                     new SchemaExport(configuration).Execute(false, true, false);
                 }
+                if (_configurationSessionFactory != null)
+                    _configurationSessionFactory.Dispose();
                 _configurationSessionFactory = configuration.BuildSessionFactory();
             }
 
@@ -189,7 +193,9 @@ namespace DataStore
                 configuration.SetProperty(ConnectionStringProperty, GetBookshelfPath(path));
                 // The factory is stored before CreateEmptyDatabase runs, because template
                 // generation goes back through ChangeDatabase and must find factories in the
-                // cache.
+                // cache. A factory it replaces on reinit is disposed first.
+                if (_bookshelfSessionFactory.ContainsKey(path))
+                    _bookshelfSessionFactory[path].Dispose();
                 _bookshelfSessionFactory[path] = configuration.BuildSessionFactory();
 
                 if (!File.Exists(path) || reinit)
@@ -341,13 +347,19 @@ namespace DataStore
             string oldDatabasePath = Path; // Save and restore old path
             ChangeDatabase(EmptyDatabasePath);
 
-            Configuration configuration = GetApplicationConfiguration(EmptyDatabasePath);
-            using (UnitOfWork unitOfWork = CreateUnitOfWork())
+            try
             {
-                ExportSchema(configuration, unitOfWork.Session);
-                DefaultData.Write(unitOfWork);
+                Configuration configuration = GetApplicationConfiguration(EmptyDatabasePath);
+                using (UnitOfWork unitOfWork = CreateUnitOfWork())
+                {
+                    ExportSchema(configuration, unitOfWork.Session);
+                    DefaultData.Write(unitOfWork);
+                }
             }
-            Path = oldDatabasePath;
+            finally
+            {
+                Path = oldDatabasePath;
+            }
         }
         
         /// <summary>

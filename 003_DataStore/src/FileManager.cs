@@ -4,7 +4,7 @@ namespace DataStore {
     public class FileManager {
         public static void Copy(string source, string destination) {
             // A missing source throws before the destination is created or touched.
-            using (FileStream fsource = new FileStream(source, FileMode.Open)) {
+            using (FileStream fsource = new FileStream(source, FileMode.Open, FileAccess.Read)) {
                 // FileMode.Create overwrites any existing destination. An empty source produces an
                 // empty destination.
                 using (FileStream fdest = new FileStream(destination, FileMode.Create)) {

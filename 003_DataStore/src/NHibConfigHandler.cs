@@ -129,14 +129,16 @@ namespace DataStore {
                 // Let's read the dates from the files
                 FileInfo configFileInfo = new FileInfo(ConfigDataFile);
                 FileInfo assemblyFileInfo = new FileInfo(calling.Location);
-                FileInfo serializedConfig = new FileInfo(SerializedConfig);
+                // The source of the configuration is hibernate.cfg.xml beside the program, where
+                // Configure() reads it.
+                FileInfo sourceConfig = new FileInfo(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "hibernate.cfg.xml"));
                 
                 // Is assembly older than configuration?
                 if (configFileInfo.LastWriteTime < assemblyFileInfo.LastWriteTime)
                     return false;
                 
-                // Is the configuration older than the serialized one?
-                else if (configFileInfo.LastWriteTime < serializedConfig.LastWriteTime)
+                // Is the serialized configuration older than its source?
+                else if (configFileInfo.LastWriteTime < sourceConfig.LastWriteTime)
                     return false;
                 
                 // If not, it's ok.

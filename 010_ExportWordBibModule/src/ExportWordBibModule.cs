@@ -135,9 +135,14 @@ namespace ExportWordBibModule
             // write to file
             var renderedXml = sources.Render();
             // false overwrites an existing file at the chosen path. The contents are written as
-            // UTF-8.
-            using (var sw = new StreamWriter(exportPath, false, System.Text.Encoding.UTF8)) {
-                sw.Write(renderedXml);
+            // UTF-8. An unwritable path is reported, not thrown.
+            try {
+                using (var sw = new StreamWriter(exportPath, false, System.Text.Encoding.UTF8)) {
+                    sw.Write(renderedXml);
+                }
+            }
+            catch (System.Exception ex) when (ex is IOException || ex is System.ArgumentException || ex is System.UnauthorizedAccessException) {
+                System.Windows.MessageBox.Show("The bibliography could not be written: " + ex.Message, "Export to Word Bibliography");
             }
         }
     }

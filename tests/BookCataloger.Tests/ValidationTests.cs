@@ -39,6 +39,16 @@ namespace BookCataloger.Tests
         }
 
         [Fact]
+        public void NumberOfPagesOfZeroIsReported()
+        {
+            var book = new Book { Title = "Dune", NumberOfPages = 0 };
+            Assert.Equal("Number of pages must be greater then 0", book["NumberOfPages"]);
+            Assert.False(book.IsValid);
+            book.NumberOfPages = 896;
+            Assert.True(book.IsValid);
+        }
+
+        [Fact]
         public void RatingOutsideItsRangeIsInvalid()
         {
             var book = new Book { Title = "Dune", Rating = 10 };

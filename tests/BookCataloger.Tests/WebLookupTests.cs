@@ -53,6 +53,21 @@ namespace BookCataloger.Tests
         }
 
         [Fact]
+        public void AuthorOfThreeNamesKeepsTheLastAsLastName()
+        {
+            Author author = new Books().SearchParsed(new Book { Title = "Androids" }, 1, ResponseGroup.Medium).Books.Single().Authors.Single();
+            Assert.Equal("Philip|Kindred|Dick", author.FirstName + "|" + author.MiddleName + "|" + author.LastName);
+        }
+
+        [Fact]
+        public void SearchWithTheImagesGroupGivesTheItemsWithoutAttributes()
+        {
+            AmazonBook book = new Books().SearchParsed(new Book { Title = "Left Hand" }, 1, ResponseGroup.Images).Books.Single();
+            Assert.Equal("0441007317", book.ASIN);
+            Assert.Null(book.Title);
+        }
+
+        [Fact]
         public void SearchThatFindsNothingGivesNull()
         {
             Assert.Null(new Books().SearchParsed(new Book { Title = "Necronomicon" }, 1, ResponseGroup.Medium));

@@ -758,7 +758,10 @@ namespace DataStore.Domain
 
                 if (columnName == "NumberOfPages")
                 {
-                    Console.WriteLine(NumberOfPages);
+                    if (NumberOfPages != null && NumberOfPages <= 0)
+                    {
+                        error = "Number of pages must be greater then 0";
+                    }
                 }
 
                 return error;

@@ -108,6 +108,9 @@ namespace AmazonServices
             List<AmazonBook> books = new List<AmazonBook>();
             foreach (var item in response.Items[0].Item)
             {
+                // Response groups such as Images send no attribute block; the fields stay unset.
+                if (item.ItemAttributes == null)
+                    item.ItemAttributes = new ItemAttributes();
                 var amazonBook = new AmazonBook() 
                 { 
                     Title = item.ItemAttributes.Title,
@@ -142,8 +145,9 @@ namespace AmazonServices
                     List<Author> authors = new List<Author>();
                     foreach(var author in item.ItemAttributes.Author)
                     {
-                        // Splits on single spaces and keeps only the first two parts. "Ann Marie
-                        // Lee" becomes first name "Ann" and last name "Marie".
+                        // Splits on single spaces: the first part is the first name, the last part
+                        // the last name and the parts between the middle name. "Ann Marie Lee"
+                        // becomes first name "Ann", middle name "Marie" and last name "Lee".
                         var splittedNames = author.Split(' ');
                         var amazonAuthor = new Author();
 
@@ -151,7 +155,10 @@ namespace AmazonServices
                             amazonAuthor.FirstName = splittedNames[0];
 
                         if (splittedNames.Length > 1)
-                            amazonAuthor.LastName = splittedNames[1];
+                            amazonAuthor.LastName = splittedNames[splittedNames.Length - 1];
+
+                        if (splittedNames.Length > 2)
+                            amazonAuthor.MiddleName = string.Join(" ", splittedNames, 1, splittedNames.Length - 2);
 
                         authors.Add(amazonAuthor);
                     }

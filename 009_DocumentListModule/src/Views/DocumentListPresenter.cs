@@ -78,6 +78,9 @@ namespace DocumentListModule.Views
         {
             View.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Action)delegate
             {
+                // A bookshelf still loading must not fill the list once it is closed.
+                if (_allCatalogItemsViewModel != null)
+                    _allCatalogItemsViewModel.Loaded -= AllCatalogItemsViewModelOnLoaded;
                 View.Model = null;                
             });
         }

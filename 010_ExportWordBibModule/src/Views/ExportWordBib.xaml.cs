@@ -51,8 +51,14 @@ namespace ExportWordBibModule.Views
             // write to file
             var renderedXml = sources.Render();
             // false overwrites any existing file at the typed path. The file is written as UTF-8.
-            using (var sw = new StreamWriter(exportPath.Text, false, System.Text.Encoding.UTF8)) {
-                sw.Write(renderedXml);
+            // An empty, invalid or unwritable path is reported, not thrown.
+            try {
+                using (var sw = new StreamWriter(exportPath.Text, false, System.Text.Encoding.UTF8)) {
+                    sw.Write(renderedXml);
+                }
+            }
+            catch (System.Exception ex) when (ex is IOException || ex is System.ArgumentException || ex is System.UnauthorizedAccessException) {
+                MessageBox.Show("The bibliography could not be written: " + ex.Message, "Export to Word Bibliography");
             }
         }
     }

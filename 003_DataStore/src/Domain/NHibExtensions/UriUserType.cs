@@ -10,16 +10,16 @@ using NHibernate.UserTypes;
 namespace DataStore.Domain.NHibExtensions
 {
     /// <summary>
-    /// Maps System.Uri to a single string column holding the absolute URI.
+    /// Maps System.Uri to a single string column holding the absolute URI, or the text of a relative one.
     /// </summary>
     [Serializable]
     public class UriUserType : IUserType
     {
         bool IUserType.Equals(object x, object y)
         {
-            // A null x is never equal, even to a null y.
+            // Two nulls are equal; a null x is never equal to a value.
             if (null == x)
-                return false;
+                return null == y;
             return x.Equals(y);
         }
 
@@ -35,10 +35,9 @@ namespace DataStore.Domain.NHibExtensions
         {
             if (null == value)
                 return null;
-            // Rebuilds from AbsoluteUri, so a relative Uri would throw InvalidOperationException
-            // here.
+            // Rebuilds from the original text, so a relative Uri is copied as well.
             var uri = (Uri)value;
-            return new Uri(uri.AbsoluteUri);
+            return new Uri(uri.OriginalString, UriKind.RelativeOrAbsolute);
         }
 
         public object Disassemble(object value)
@@ -72,7 +71,7 @@ namespace DataStore.Domain.NHibExtensions
             {
                 // Text that cannot parse as a URI is read back as null instead of failing the
                 // load.
-                return new Uri(rs[index].ToString());
+                return new Uri(rs[index].ToString(), UriKind.RelativeOrAbsolute);
             }
             catch (FormatException) //url is in wrong format/null
             {
@@ -89,8 +88,8 @@ namespace DataStore.Domain.NHibExtensions
                 return;
             }
             var uri = (Uri) value;
-            // Writes AbsoluteUri, so only absolute URIs can be stored; a relative one throws.
-            NHibernateUtil.String.Set(cmd, uri.AbsoluteUri, index, session);
+            // Writes AbsoluteUri, or the original text of a relative URI.
+            NHibernateUtil.String.Set(cmd, uri.IsAbsoluteUri ? uri.AbsoluteUri : uri.OriginalString, index, session);
         }
 
         /// <summary>
