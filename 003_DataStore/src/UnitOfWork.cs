@@ -135,7 +135,8 @@ namespace DataStore
                     RollbackTransaction();
                 }
 
-                if (_session != null)
+                // A second Dispose finds the session closed and does nothing.
+                if (_session != null && _session.IsOpen)
                 {
                     _session.Close();
                 }

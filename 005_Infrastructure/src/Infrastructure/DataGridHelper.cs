@@ -93,7 +93,7 @@ namespace Infrastructure
         // it into view realizes the cells.
         if (presenter == null)
         {
-          grid.ScrollIntoView(row, grid.Columns[column]);
+          grid.ScrollIntoView(row.Item, grid.Columns[column]);
           presenter = GetVisualChild<DataGridCellsPresenter>(row);
         }
 

@@ -61,8 +61,8 @@ namespace Infrastructure.Controls
 
 
         /// <summary>
-        /// Reads IsVisible, which is also false while the control itself is hidden, so the setter
-        /// may run even when Visibility already matches.
+        /// Reads IsVisible, which is also false while the control itself is hidden; the setter
+        /// compares the toolbar's own Visibility, so it works before the control is shown.
         /// </summary>
         public bool IsToolbarVisible
         {
@@ -72,7 +72,7 @@ namespace Infrastructure.Controls
             }
             set
             {
-                if (this.toolBar1.IsVisible != value)
+                if ((this.toolBar1.Visibility == System.Windows.Visibility.Visible) != value)
                 {
                     if (!value)
                         this.toolBar1.Visibility = System.Windows.Visibility.Collapsed;

@@ -10,13 +10,13 @@ namespace Infrastructure.Helpers
     {
         public static DependencyObject Load(string path)
         {
-            // The path must be non-empty. The file is opened read-only by FileMode.Open, and a
-            // missing file throws. The cast throws if the XAML root is not a DependencyObject.
+            // The path must be non-empty. The file is opened for reading only, and a missing
+            // file throws. The cast throws if the XAML root is not a DependencyObject.
             Contract.Requires(!string.IsNullOrEmpty(path));
 
             DependencyObject root;
 
-            using (var fs = new FileStream(path, FileMode.Open))
+            using (var fs = new FileStream(path, FileMode.Open, FileAccess.Read))
             {
                 root = (DependencyObject)XamlReader.Load(fs);
             }

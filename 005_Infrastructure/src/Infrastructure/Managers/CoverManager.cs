@@ -53,7 +53,8 @@ namespace Infrastructure.Managers
 
             CheckCoverDirectory();
             
-            var filePath = path.AbsoluteUri;
+            // The path alone, without a query string, gives the extension.
+            var filePath = path.AbsolutePath;
             var fileName = GenerateFileName(filePath);
 
             var destinationPath = Path.Combine(CoverFolder, fileName);

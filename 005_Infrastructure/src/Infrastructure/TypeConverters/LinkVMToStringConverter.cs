@@ -41,13 +41,13 @@ namespace Infrastructure.TypeConverters
                 return Binding.DoNothing;
             }
 
-            // Every edited link becomes a new Local link; a string that is not a valid absolute
-            // URI makes the Uri constructor throw.
-            return new Link
+            // Every edited link becomes a view model of a new Local link; a string that is not a
+            // valid absolute URI makes the Uri constructor throw.
+            return new LinkViewModel(new Link
             {
                 Location = LinkType.Local,  
                 Uri = new Uri(value.ToString()),
-            };
+            });
 
         }
 

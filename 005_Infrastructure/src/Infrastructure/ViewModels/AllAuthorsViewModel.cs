@@ -49,8 +49,9 @@ namespace Infrastructure.ViewModels
                 IRepository<Author> authorsRepo = new AuthorRepository(unitOfWork);
                 var authors = authorsRepo.All;
 
-                //fill the collection on the dispatcher thread once it is idle
-                Dispatcher.BeginInvoke(new ThreadStart(() =>
+                //fill the collection on the dispatcher thread once it is idle; Invoke waits for it,
+                //so a failure there reaches the catch below
+                Dispatcher.Invoke(new ThreadStart(() =>
                 {
                     // Clearing here, not on the worker, keeps a refresh from leaving the bound
                     // list half empty while the query runs.

@@ -93,8 +93,9 @@ namespace Infrastructure.ViewModels {
         var books = accessor.All;
       
         // The collection is bound to the UI, so it may only be changed on the dispatcher thread.
-        // ApplicationIdle delays the update until the UI is idle.
-        Dispatcher.BeginInvoke(
+        // ApplicationIdle delays the update until the UI is idle. Invoke waits for it, so a
+        // failure in the delegate reaches the catch below.
+        Dispatcher.Invoke(
             new ThreadStart(
                 delegate
                 {

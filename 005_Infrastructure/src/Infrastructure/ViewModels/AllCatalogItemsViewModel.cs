@@ -125,8 +125,8 @@ namespace Infrastructure.ViewModels
             }
             catch (Exception ex)
             {
-                // A failure in the UI delegate also arrives here through Invoke, and the unit of
-                // work may be disposed twice.
+                // A failure in the UI delegate also arrives here through Invoke; disposing the unit
+                // of work a second time does nothing.
                 Log.Error("Failed to load CatalogItems", ex);
                 unitOfWork.Dispose();
                 // BeginInvoke does not wait; the Invalid state is set later on the UI thread.

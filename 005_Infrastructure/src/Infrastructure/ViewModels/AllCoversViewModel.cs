@@ -76,7 +76,8 @@ namespace Infrastructure.ViewModels
         IRepository<Cover> accessor = new CoverRepository(unitOfWork);
         var covers = accessor.All;
       
-        Dispatcher.BeginInvoke(
+        // Invoke waits for the delegate, so a failure in it reaches the catch below.
+        Dispatcher.Invoke(
             new ThreadStart(
                 delegate
                 {

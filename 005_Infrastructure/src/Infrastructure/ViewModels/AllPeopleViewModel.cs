@@ -45,7 +45,8 @@ namespace Infrastructure.ViewModels
                 var repository = new PersonRepository(unitOfWork);
                 var people = repository.All;
 
-                Dispatcher.BeginInvoke(
+                // Invoke waits for the delegate, so a failure in it reaches the catch below.
+                Dispatcher.Invoke(
                     new ThreadStart(delegate
                                         {
                                             _people.Clear();

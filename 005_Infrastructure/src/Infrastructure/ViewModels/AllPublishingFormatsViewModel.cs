@@ -43,7 +43,8 @@ namespace Infrastructure.ViewModels
                 var repository = new PublishingFormatRepository(unitOfWork);
                 var publishingFormats = repository.All;
 
-                Dispatcher.BeginInvoke(
+                // Invoke waits for the delegate, so a failure in it reaches the catch below.
+                Dispatcher.Invoke(
                     new ThreadStart(delegate
                                         {
                                             // The collection is cleared and refilled on the

@@ -996,7 +996,7 @@ namespace Infrastructure.ViewModels
         }
 
         /// <summary>
-        /// Deletes the record and announces the deletion within one transaction.
+        /// Deletes the record in one transaction, then announces the deletion.
         /// </summary>
         protected override void Delete()
         {
@@ -1008,16 +1008,16 @@ namespace Infrastructure.ViewModels
                 try
                 {
                     catalogItemRepository.Delete(_book);
-                    // The deletion is published before the commit, so listeners may react to a
-                    // delete that is later rolled back if the commit throws.
-                    PublishDeletedItem(this);
                     uow.CommitTransaction();
                 }
                 catch
                 {
                     uow.RollbackTransaction();
+                    throw;
                 }
             }
+            // Published only after the commit, so listeners never drop a book that is still stored.
+            PublishDeletedItem(this);
         }
 
         #endregion

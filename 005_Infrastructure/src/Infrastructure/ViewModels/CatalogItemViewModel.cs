@@ -782,17 +782,17 @@ namespace Infrastructure.ViewModels
                     // either case.
                     catalogItemRepository.SaveOrUpdate(Item);
                     unitOfWork.CommitTransaction();
-                    // Runs only after a successful commit, so notification of a save never follows
-                    // a rolled-back write.
-                    base.Save();
                 }
                 catch
                 {
-                    // The exception is swallowed here: a failed save rolls back and returns
-                    // normally, and the caller cannot tell it failed.
+                    // A failed save rolls back and the exception goes on to the caller.
                     unitOfWork.RollbackTransaction();
+                    throw;
                 }  
             }
+            // Runs only after a successful commit, so notification of a save never follows
+            // a rolled-back write.
+            base.Save();
         }
 
         #region IDataErrorInfo Members

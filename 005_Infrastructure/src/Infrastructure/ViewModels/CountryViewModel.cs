@@ -180,8 +180,9 @@ namespace Infrastructure.ViewModels
                 //Dispatch the result back to the UI thread.
                 var countries = repository.All;
                 // The unit of work stays open until the UI thread has built the view models, since
-                // the fetched countries may still read from it.
-                Dispatcher.BeginInvoke(new System.Threading.ThreadStart(() =>
+                // the fetched countries may still read from it. Invoke waits for the delegate, so a
+                // failure in it reaches the catch below.
+                Dispatcher.Invoke(new System.Threading.ThreadStart(() =>
                                                                                  {
                                                                                      Countries.Clear();
                                                                                      foreach (var country in countries)

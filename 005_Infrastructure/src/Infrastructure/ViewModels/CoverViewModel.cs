@@ -120,8 +120,7 @@ namespace Infrastructure.ViewModels
 
         public override void Save()
         {
-            // Saving is expected on the UI thread; the check runs only in builds that define
-            // "Debug".
+            // Saving is expected on the UI thread; the check runs only in debug builds.
             VerifyCalledOnUIThread();
             var database = CurrentData.Current.Container.Resolve<IDatabase>();
             using (var unitOfWork = database.CreateUnitOfWork())

@@ -82,11 +82,10 @@ namespace Infrastructure.ViewModels
         /// Verifies that the current thread is UI thread
         /// and asserts if not.
         /// </summary>
-        [Conditional("Debug")]
+        [Conditional("DEBUG")]
         protected void VerifyCalledOnUIThread()
         {
-            // The Conditional symbol is case-sensitive, so this call is kept only in builds that
-            // define exactly "Debug".
+            // The call is kept only in debug builds, which define DEBUG.
             Debug.Assert(Dispatcher.CurrentDispatcher == _dispatcher, "Call must be made on UI thread.");
         }
 

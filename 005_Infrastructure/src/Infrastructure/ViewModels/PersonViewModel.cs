@@ -92,19 +92,24 @@ namespace Infrastructure.ViewModels
                 switch (e.Action)
                 {
                     case NotifyCollectionChangedAction.Add:
-                        if (Item.Emails == null)
+                        if (Item.Websites == null)
                         {
-                            Item.Emails = new List<EmailLink>();
+                            Item.Websites = new List<WebPageLink>();
                         }
-                        foreach (EmailLinkViewModel item in e.NewItems)
+                        foreach (LinkViewModel item in e.NewItems)
                         {
-                            Item.Emails.Add(item.Item);
-                            OnPropertyChanged("Emails");
+                            Item.Websites.Add((WebPageLink)item.Item);
+                            OnPropertyChanged("Websites");
                         }
                         break;
                     case NotifyCollectionChangedAction.Move:
                         throw new NotImplementedException();
                     case NotifyCollectionChangedAction.Remove:
+                        foreach (LinkViewModel item in e.OldItems)
+                        {
+                            Item.Websites.Remove(item.Item as WebPageLink);
+                            OnPropertyChanged("Websites");
+                        }
                         break;
                     case NotifyCollectionChangedAction.Replace:
                         throw new NotImplementedException();
@@ -132,12 +137,18 @@ namespace Infrastructure.ViewModels
                         }
                         foreach (LinkViewModel item in e.NewItems)
                         {
-                            OnPropertyChanged("Emails");
+                            Item.Images.Add((ImageLink)item.Item);
+                            OnPropertyChanged("Images");
                         }
                         break;
                     case NotifyCollectionChangedAction.Move:
                         throw new NotImplementedException();
                     case NotifyCollectionChangedAction.Remove:
+                        foreach (LinkViewModel item in e.OldItems)
+                        {
+                            Item.Images.Remove(item.Item as ImageLink);
+                            OnPropertyChanged("Images");
+                        }
                         break;
                     case NotifyCollectionChangedAction.Replace:
                         throw new NotImplementedException();
@@ -334,9 +345,6 @@ namespace Infrastructure.ViewModels
                     unitOfWork.BeginTransaction();
                     repository.SaveOrUpdate(Item);
                     unitOfWork.CommitTransaction();
-                    // The person-saved event is published inside the try after the commit; if a
-                    // handler throws, rollback is still called on the committed unit of work.
-                    EventAggregator.GetEvent<PersonSavedEvent>().Publish(Item);
                 }
                 catch
                 {
@@ -344,6 +352,9 @@ namespace Infrastructure.ViewModels
                     throw;
                 }
             }
+            // The person-saved event is published after the commit, outside the try, so a
+            // handler that throws does not roll back the committed unit of work.
+            EventAggregator.GetEvent<PersonSavedEvent>().Publish(Item);
             // Updated is raised only after a successful save and before the generic saved event.
             OnUpdated(this, EventArgs.Empty);
             base.Save();
