@@ -201,6 +201,8 @@ namespace UI
                 // DataContext and the authors list are bound. Touching an uninitialized NHibernate
                 // proxy after its session closes throws.
                 _book = value;
+                // The assigned book re-binds the cover grids when its Cover changes, as the first one does.
+                _book.PropertyChanged += (sender, e) => { if (e.PropertyName == "Cover") LoadCovers(); };
                 InitLazyFields();
                 DataContext = _book;
                 authors.ItemsSource = _book.Authors;

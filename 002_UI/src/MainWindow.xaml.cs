@@ -209,15 +209,30 @@ namespace UI
                 SetBookshelfOperations(false);
                 SetLoadStatus("Bookshelf loading...");
 
-                var database = CurrentData.Current.Container.Resolve<IDatabase>();
-                database.ChangeDatabase(CurrentData.Current.BookshelfPath);
                 DataStore.Domain.Properties properties;
-                // The unit of work is disposed before the title is set and the change is
-                // published, so subscribers never share this unit.
-                using (var unit = database.CreateUnitOfWork())
+                try
                 {
-                    var repo = new PropertiesRepository(unit);
-                    properties = repo.Current;
+                    var database = CurrentData.Current.Container.Resolve<IDatabase>();
+                    database.ChangeDatabase(CurrentData.Current.BookshelfPath);
+                    // The unit of work is disposed before the title is set and the change is
+                    // published, so subscribers never share this unit.
+                    using (var unit = database.CreateUnitOfWork())
+                    {
+                        var repo = new PropertiesRepository(unit);
+                        properties = repo.Current;
+                    }
+                }
+                catch (Exception ex)
+                {
+                    // A file that cannot be read leaves no bookshelf open, as after Close, and
+                    // the error is shown on the UI thread.
+                    _log.Error("Failed to open bookshelf", ex);
+                    CurrentData.Current.BookshelfPath = string.Empty;
+                    SetWindowTitle(null);
+                    _eventAggregator.GetEvent<BookshelfChangedEvenet>().Publish(null);
+                    SetLoadStatus(string.Empty);
+                    Dispatcher.BeginInvoke(new Action(() => MessageBox.Show(this, "The bookshelf could not be opened: " + ex.Message, "Open bookshelf")));
+                    return;
                 }
                 SetWindowTitle(properties);
                 SetBookshelfOperations(true);
@@ -360,7 +375,7 @@ namespace UI
                     // The assignment inside the condition runs only when properties is non-null.
                     if (properties != null && !string.IsNullOrEmpty(title = properties.Title))
                     {
-                        Title = string.Format("{0} - Book Cataloger", System.IO.Path.GetFileName(CurrentData.Current.BookshelfPath), title);
+                        Title = string.Format("{1} ({0}) - Book Cataloger", System.IO.Path.GetFileName(CurrentData.Current.BookshelfPath), title);
                     }
                     else if (!string.IsNullOrEmpty(CurrentData.Current.BookshelfPath))
                     {
@@ -488,6 +503,8 @@ namespace UI
                             Content = layout
                         });
                     }
+                    // Detached first, so one selection restores the layout once however often this runs.
+                    LayoutSelector.SelectionChanged -= new SelectionChangedEventHandler(LayoutSelector_SelectionChanged);
                     LayoutSelector.SelectionChanged += new SelectionChangedEventHandler(LayoutSelector_SelectionChanged);
                 }
 

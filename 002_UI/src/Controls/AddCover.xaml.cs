@@ -45,8 +45,7 @@ namespace UI.Controls
         private void FileSelector_Click(object sender, RoutedEventArgs e)
         {
             var dlg = new CommonOpenFileDialog();
-            // The "All images" pattern lists *.tif twice and has no *.tiff.
-            dlg.Filters.Add(new CommonFileDialogFilter("All images", "*.bmp;*.jpg;*.jpeg;*.wmp;*.png;*.tif;*.tif;*.gif"));
+            dlg.Filters.Add(new CommonFileDialogFilter("All images", "*.bmp;*.jpg;*.jpeg;*.wmp;*.png;*.tif;*.tiff;*.gif"));
             dlg.Filters.Add(new CommonFileDialogFilter("Bitmap", "*.bmp"));
             dlg.Filters.Add(new CommonFileDialogFilter("GIF", "*.gif"));
             dlg.Filters.Add(new CommonFileDialogFilter("Jpeg", "*.jpg;*.jpeg"));
@@ -61,9 +60,8 @@ namespace UI.Controls
                 var link = (_cover.Path == null || _cover.Path.Link == null) ? new LinkViewModel(new Link()) : _cover.Path;
                 link.Uri = new Uri(dlg.FileName);
                 link.Location = LinkType.Local;
-                // The new link is assigned back only when a Path exists with no Link; when Path is
-                // null it is not assigned.
-                if (_cover.Path != null && _cover.Path.Link == null)
+                // A new link is assigned back; an existing one was changed in place.
+                if (_cover.Path == null || _cover.Path.Link == null)
                     _cover.Path = link;
             }
         }

@@ -35,6 +35,7 @@ namespace UI.Controls
         /// </summary>
         private BookSearchResponse _foundBooks;
         private List<AmazonBook> _availableBooks;
+        private string _searchedTitle;
         /// <summary>
         /// Static, so the cover-lookup lock is shared by every instance of this control.
         /// </summary>
@@ -98,6 +99,8 @@ namespace UI.Controls
             // Shown before the thread starts so SearchWS can always close it, including when no
             // response comes back.
             progress.Show();
+            // The page buttons page through this title, even if the box is edited afterwards.
+            _searchedTitle = Title.Text;
             // Only the Title box feeds the query; the Author and ISBN boxes are not read.
             searchThread.Start
                 (new SearchParameter
@@ -206,9 +209,13 @@ namespace UI.Controls
             coverProgress.Show();
 
             var selectedBook = _availableBooks.AsParallel().Where(b => b == book).FirstOrDefault();
-            // Parallel.Invoke with a single action runs it and waits for it to return, so the web
-            // lookup completes before this handler returns.
-            Parallel.Invoke(() => GetAmazonCover(selectedBook));
+            // The web lookup runs off the UI thread, so the window stays responsive and the popup
+            // shows; a failed lookup closes the popup and is reported like a failed search.
+            Task.Run(() => GetAmazonCover(selectedBook)).ContinueWith(t =>
+            {
+                coverProgress.Close();
+                Dispatcher.BeginInvoke(new Action(() => MessageBox.Show("The cover lookup failed: " + t.Exception.InnerException.Message, "Update from web")));
+            }, TaskContinuationOptions.OnlyOnFaulted);
 
         }
 
@@ -274,7 +281,7 @@ namespace UI.Controls
             InitSearchThread();
             var searchParams = new SearchParameter
                                    {
-                                       Book = new Book{Title = Title.Text},
+                                       Book = new Book{Title = _searchedTitle},
                                        Page = _foundBooks.ItemPage - 1
                                    };
             // The new thread starts from the page of the last response, so clicking again before
@@ -290,7 +297,7 @@ namespace UI.Controls
             InitSearchThread(); 
             var searchParams = new SearchParameter
             {
-                Book = new Book { Title = Title.Text },
+                Book = new Book { Title = _searchedTitle },
                 Page = _foundBooks.ItemPage + 1
             };
             searchThread.Start(searchParams);

@@ -95,6 +95,10 @@ namespace UI {
                     if ((this.addBookControl.BookVM.Authors == null)) {
                         this.addBookControl.BookVM.Authors = new System.Collections.Generic.List<Infrastructure.ViewModels.AuthorViewModel>();
                     }
+                    // The fetched authors replace the book's authors.
+                    foreach (Infrastructure.ViewModels.AuthorViewModel oldAuthor in this.addBookControl.BookVM.Authors.ToList()) {
+                        this.addBookControl.BookVM.Authors.Remove(oldAuthor);
+                    }
                     DataStore.IDatabase database = Infrastructure.CurrentData.Current.Container.Resolve<DataStore.IDatabase>();
                     using (DataStore.UnitOfWork unitOfWork = database.CreateUnitOfWork()) {
                         DataStore.Repositories.AuthorRepository repo = new DataStore.Repositories.AuthorRepository(unitOfWork);

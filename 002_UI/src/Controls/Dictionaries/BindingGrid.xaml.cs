@@ -110,7 +110,8 @@ namespace UI.Controls.Dictionaries
 
     private void Bindings_SelectionChanged(object sender, SelectionChangedEventArgs e)
     {
-      _selected = Bindings.SelectedItem is PublishingFormatViewModel ? ((PublishingFormatViewModel)Bindings.SelectedItem).Item : null;
+      // A cleared selection, as when a reload empties the grid, keeps the stored one.
+      _selected = Bindings.SelectedItem is PublishingFormatViewModel ? ((PublishingFormatViewModel)Bindings.SelectedItem).Item : _selected;
       OnSelectionChanged(sender, e);
     }
   }

@@ -117,7 +117,8 @@ namespace UI.Controls.Dictionaries
         /// </summary>
         private void Conditions_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            _selected = Conditions.SelectedItem is ConditionViewModel ? ((ConditionViewModel)Conditions.SelectedItem).Item : null;
+            // A cleared selection, as when a reload empties the grid, keeps the stored one.
+            _selected = Conditions.SelectedItem is ConditionViewModel ? ((ConditionViewModel)Conditions.SelectedItem).Item : _selected;
             OnSelectionChanged(sender, e);
         }
     }

@@ -92,8 +92,9 @@ namespace UI.Controls.Dictionaries
 
         private void Publishers_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            // A null or non-company item clears the stored selection.
-            _selected = Publishers.SelectedItem as CompanyViewModel;
+            // A cleared selection, as when a reload empties the grid, keeps the stored one, so the
+            // Loaded handler can restore it.
+            _selected = Publishers.SelectedItem as CompanyViewModel ?? _selected;
             OnSelectionChanged(sender, e);
         }
     }
