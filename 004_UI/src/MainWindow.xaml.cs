@@ -135,6 +135,8 @@ namespace UI
 
                 this.SetWindowTitle(null);
 
+                this.SetBookshelfOperations(true);
+
                 LoadBooks();
             }
         }

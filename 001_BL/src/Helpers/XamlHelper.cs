@@ -14,9 +14,9 @@ namespace BL.Helpers
         /// </summary>
         public static DependencyObject Load(string path)
         {
-            // FileMode.Open throws if the file is missing; the stream is closed once parsing
-            // finishes.
-            using (FileStream fs = new FileStream(path, FileMode.Open))
+            // FileMode.Open throws if the file is missing; the file is opened for reading only
+            // and the stream is closed once parsing finishes.
+            using (FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Read))
             {
                 // The cast throws if the root element is not a DependencyObject.
                 return (DependencyObject)XamlReader.Load(fs);

@@ -39,13 +39,13 @@ namespace BL.Managers {
 
 			CheckCoverDirectory();
 
-			// The extension comes from the full URI, so a query string after it becomes part of
-			// the file name.
-			var absolutePath = path.AbsoluteUri;
+			// The extension comes from the path alone, without a query string.
+			var absolutePath = path.AbsolutePath;
 			var fileName = GenerateFileName(absolutePath);
 			var newPath = Path.Combine(CoverFolder, fileName);
-			var webClient = new WebClient();
-			webClient.DownloadFile(path, newPath);
+			using (var webClient = new WebClient()) {
+				webClient.DownloadFile(path, newPath);
+			}
 
 			var result = newPath;
 			return result;
@@ -58,9 +58,11 @@ namespace BL.Managers {
 			Contract.Requires(path != null);
 			Contract.Ensures(File.Exists(Contract.Result<string>()));
 
-			// AbsolutePath of a file URI keeps escaped characters such as %20, and the cover
-			// folder is not created here, unlike Download.
-			var absolutePath = path.AbsolutePath;
+			// LocalPath gives the file's real name, without escapes such as %20; the cover folder
+			// is created here as in Download.
+			CheckCoverDirectory();
+
+			var absolutePath = path.LocalPath;
 			var fileName = GenerateFileName(absolutePath);
 			var newPath = Path.Combine(CoverFolder, fileName);
 			File.Copy(absolutePath, newPath);

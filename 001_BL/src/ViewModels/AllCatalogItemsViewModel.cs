@@ -130,9 +130,9 @@ namespace BL.ViewModels
 
         public T GetSelected<T>()
         {
-            // ChangeType needs IConvertible unless T is the item's own type, and a null selection
-            // gives null or fails for value types.
-            return (T)Convert.ChangeType(Selected, typeof(T));
+            // A plain cast, so T may be the item's own type or any type it derives from; a null
+            // selection gives null.
+            return (T)(object)Selected;
         }
 
         #region DeleteSelected Command & Stuff

@@ -132,7 +132,7 @@ namespace BL.ViewModels
         /// </summary>
         public override void Save()
         {
-            // The unit of work is not disposed here on either path.
+            // The unit of work is disposed when the save ends, on either path.
             IDatabase database = CurrentData.Current.Container.Resolve<IDatabase>();
             UnitOfWork unitOfWork = database.CreateUnitOfWork();
             try
@@ -153,6 +153,10 @@ namespace BL.ViewModels
             {
                 unitOfWork.RollbackTransaction();
                 throw;
+            }
+            finally
+            {
+                unitOfWork.Dispose();
             }
 
             // Raises OnUpdated directly instead of calling base.Save.

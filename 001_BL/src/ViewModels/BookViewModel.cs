@@ -1039,8 +1039,7 @@ namespace BL.ViewModels
         /// <summary>
         /// Saves the book in its own unit of work and transaction. It adds the book when it has no
         /// Id yet and updates it otherwise. If the repository call or the commit throws, the
-        /// transaction is rolled back and the exception is not rethrown, so the caller gets no sign
-        /// that the save failed.
+        /// transaction is rolled back and the exception goes on to the caller.
         /// </summary>
         public override void Save()
         {
@@ -1064,6 +1063,7 @@ namespace BL.ViewModels
                 catch
                 {
                     unitOfWork.RollbackTransaction();
+                    throw;
                 }
             }
         }
@@ -1104,9 +1104,8 @@ namespace BL.ViewModels
         }
 
         /// <summary>
-        /// Removes the book inside one transaction. The deletion notice is published before the
-        /// commit, so subscribers hear of it even if the commit then throws and is rolled back.
-        /// Exceptions are swallowed here as they are in Save.
+        /// Removes the book inside one transaction, then publishes the deletion notice. A failure
+        /// is rolled back and goes on to the caller, as in Save.
         /// </summary>
         protected override void Delete()
         {
@@ -1118,16 +1117,16 @@ namespace BL.ViewModels
                 try
                 {
                     bookRepository.Remove(_book);
-                    // This runs after Remove and before CommitTransaction, so listeners react
-                    // while the transaction is still open.
-                    this.PublishDeletedItem(this);
                     unitOfWork.CommitTransaction();
                 }
                 catch
                 {
                     unitOfWork.RollbackTransaction();
+                    throw;
                 }
             }
+            // Published only after the commit, so listeners never drop a book that is still stored.
+            this.PublishDeletedItem(this);
         }
         #endregion Public Methods
     }

@@ -710,8 +710,8 @@ namespace BL.ViewModels
         /// </summary>
         public override void Save()
         {
-            // Unlike PersonViewModel.Save, a failure here is swallowed after the rollback. The
-            // caller gets no exception and base.Save is not reached.
+            // As in PersonViewModel.Save, a failure is rolled back and goes on to the caller, and
+            // base.Save is not reached.
             var db = CurrentData.Current.Container.Resolve<IDatabase>();
             using (var uow = db.CreateUnitOfWork())
             {
@@ -724,15 +724,15 @@ namespace BL.ViewModels
                     else
                         repository.Update(Item);
                     uow.CommitTransaction();
-                    // Called inside the try, after the commit, so base.Save runs only when the
-                    // commit succeeded.
-                    base.Save();
                 }
                 catch
                 {
                     uow.RollbackTransaction();
+                    throw;
                 }
             }
+            // Runs only when the commit succeeded.
+            base.Save();
         }
 
 

@@ -156,12 +156,12 @@ namespace BL.ViewModels
         }
 
         /// <summary>
-        /// Adds Item inside its own transaction; base.Save runs only after a commit.
+        /// Adds or updates Item inside its own transaction; base.Save runs only after a commit.
         /// </summary>
         public override void Save()
         {
             IDatabase database = CurrentData.Current.Container.Resolve<IDatabase>();
-            // The unit of work is never disposed here.
+            // The unit of work is disposed once the save ends, either way.
             UnitOfWork unitOfWork = database.CreateUnitOfWork();
 
             try
@@ -170,7 +170,7 @@ namespace BL.ViewModels
 
                 unitOfWork.BeginTransaction();
 
-                companies.Add(Item);
+                companies.SaveOrUpdate(Item);
 
                 unitOfWork.CommitTransaction();
             }
@@ -180,6 +180,10 @@ namespace BL.ViewModels
                 // skipped.
                 unitOfWork.RollbackTransaction();
                 throw;
+            }
+            finally
+            {
+                unitOfWork.Dispose();
             }
 
             base.Save();

@@ -152,7 +152,7 @@ namespace BL.ViewModels
         public override void Save()
         {
             IDatabase database = CurrentData.Current.Container.Resolve<IDatabase>();
-            // Not disposed in this method.
+            // Disposed once the save ends, either way.
             UnitOfWork unitOfWork = database.CreateUnitOfWork();
             try
             {
@@ -172,6 +172,10 @@ namespace BL.ViewModels
             {
                 unitOfWork.RollbackTransaction();
                 throw;
+            }
+            finally
+            {
+                unitOfWork.Dispose();
             }
             base.Save();
         }

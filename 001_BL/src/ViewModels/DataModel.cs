@@ -65,10 +65,10 @@ namespace BL.ViewModels {
 		#endregion
 
 		/// <summary>
-		/// Only compiled in when the symbol "Debug" is defined; the assertion compares the calling
+		/// Only compiled in debug builds, which define DEBUG; the assertion compares the calling
 		/// thread's dispatcher with the one captured at construction.
 		/// </summary>
-		[Conditional("Debug")]
+		[Conditional("DEBUG")]
 		protected void VerifyCalledOnUIThread() {
 			Debug.Assert(Dispatcher.CurrentDispatcher == dispatcher, "Call must be made on UI thread.");
 		}

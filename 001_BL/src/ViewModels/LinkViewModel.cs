@@ -113,7 +113,7 @@ namespace BL.ViewModels
         public override void Save()
         {
             IDatabase database = CurrentData.Current.Container.Resolve<IDatabase>();
-            // Not disposed in this method.
+            // Disposed once the save ends, either way.
             UnitOfWork unitOfWork = database.CreateUnitOfWork();
             try
             {
@@ -133,6 +133,10 @@ namespace BL.ViewModels
             {
                 unitOfWork.RollbackTransaction();
                 throw;
+            }
+            finally
+            {
+                unitOfWork.Dispose();
             }
             base.Save();
         }

@@ -9,8 +9,9 @@ namespace BL.Helpers {
     /// </summary>
     /// <param name="path">Packaged path to the xaml.</param>
     public static DependencyObject Load(string path) {
-      // The path is opened as a file on disk, so it must exist there; a missing file throws.
-      using (var fs = new FileStream(path, FileMode.Open)) {
+      // The path is opened for reading as a file on disk, so it must exist there; a missing file
+      // throws.
+      using (var fs = new FileStream(path, FileMode.Open, FileAccess.Read)) {
         // The root element of the markup must be a DependencyObject or the cast throws.
         return (DependencyObject)XamlReader.Load(fs);
       }

@@ -144,9 +144,8 @@ namespace BL.ViewModels
 
     public T GetSelected<T>()
     {
-      // ChangeType needs the selected object to implement IConvertible unless it already is T; a
-      // null selection with a value type T throws.
-      return (T)Convert.ChangeType(Selected,typeof(T));
+      // A plain cast, so T may be the item's own type or any type it derives from.
+      return (T)(object)Selected;
     }
 
     public ICommand DeleteSelectedCommand

@@ -73,8 +73,9 @@ namespace BL.ViewModels
 
 				#region Inject the results on the Dispatcher
 				// The unit of work stays open until the delegate has walked companies, so disposal
-				// must stay after the loop.
-				Dispatcher.BeginInvoke(DispatcherPriority.ApplicationIdle, (ThreadStart)delegate
+				// must stay after the loop. Invoke waits for the delegate, so a failure in it reaches
+				// the catch below.
+				Dispatcher.Invoke(DispatcherPriority.ApplicationIdle, (ThreadStart)delegate
 				{
 					Companies.Clear();
 					foreach (var author in companies)

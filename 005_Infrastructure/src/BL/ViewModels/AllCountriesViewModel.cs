@@ -71,8 +71,9 @@ namespace BL.ViewModels
 
 				#region Inject the results on the Dispatcher
 				// The unit of work is disposed inside the delegate because the items in countries
-				// are enumerated there, after this method has returned.
-				Dispatcher.BeginInvoke(DispatcherPriority.ApplicationIdle, (ThreadStart)delegate
+				// are enumerated there. Invoke waits for the delegate, so a failure in it reaches the
+				// catch below.
+				Dispatcher.Invoke(DispatcherPriority.ApplicationIdle, (ThreadStart)delegate
 				{
 					Countries.Clear();
 					foreach (var country in countries)
@@ -87,8 +88,7 @@ namespace BL.ViewModels
 			}
 			catch (Exception)
 			{
-				// Only exceptions thrown before the delegate is queued land here; a failure while
-				// enumerating on the dispatcher is not caught by this block.
+				// A failure while enumerating on the dispatcher lands here too.
 				unitOfWork.Dispose();
 				Dispatcher.BeginInvoke(DispatcherPriority.ApplicationIdle, (ThreadStart)delegate
 				{

@@ -60,8 +60,9 @@ namespace BL.ViewModels
 				repository = new LinkRepository(unitOfWork);
 				var links = repository.All;
 				// The unit of work stays open until the links are wrapped on the dispatcher
-				// thread, then it is disposed.
-				Dispatcher.BeginInvoke(DispatcherPriority.Normal, (ThreadStart) delegate
+				// thread, then it is disposed. Invoke waits for the delegate, so a failure in it
+				// reaches the catch below.
+				Dispatcher.Invoke(DispatcherPriority.Normal, (ThreadStart) delegate
 				{
 					Links.Clear();
 					foreach (var link in links)

@@ -46,8 +46,9 @@ namespace BL.ViewModels
 				var repository = new PersonRepository(unitOfWork);
 				var people = repository.All;
 
-				//wrap all people to viewmodels and inject to the collection on the dispatcher
-				Dispatcher.BeginInvoke(DispatcherPriority.ApplicationIdle, (ThreadStart) delegate
+				//wrap all people to viewmodels and inject to the collection on the dispatcher; Invoke
+				//waits for it, so a failure there reaches the catch below
+				Dispatcher.Invoke(DispatcherPriority.ApplicationIdle, (ThreadStart) delegate
 				{
 					_people.Clear();
 					foreach (var person in people) {

@@ -108,7 +108,7 @@ namespace BL.ViewModels
         protected override bool IsNewItem { get { return _author.Id == Guid.Empty; } }
 
         /// <summary>
-        /// The unit of work is never disposed here. Updated is raised only after a successful
+        /// The unit of work is disposed when the save ends. Updated is raised only after a successful
         /// commit; on failure the rollback runs and the exception propagates.
         /// </summary>
         public override void Save()
@@ -127,6 +127,10 @@ namespace BL.ViewModels
             {
                 uow.RollbackTransaction();
                 throw;
+            }
+            finally
+            {
+                uow.Dispose();
             }
             OnUpdated(this, EventArgs.Empty);
         }

@@ -196,10 +196,10 @@ namespace BL.ViewModels
         var database = CurrentData.Current.Container.Resolve<IDatabase>();
         var unitOfWork = database.CreateUnitOfWork();
         try {
-          IRepository<Company> repository = new CompanyRepository(unitOfWork);
+          var repository = new CompanyRepository(unitOfWork);
           unitOfWork.BeginTransaction();
-          // Unlike ConditionViewModel this calls Save, not SaveOrUpdate.
-          repository.Save(Item);
+          // SaveOrUpdate, so an edited company is updated, not inserted again.
+          repository.SaveOrUpdate(Item);
           unitOfWork.CommitTransaction();
         }
         catch {
@@ -207,6 +207,9 @@ namespace BL.ViewModels
           // after a successful commit.
           unitOfWork.RollbackTransaction();
           throw;
+        }
+        finally {
+          unitOfWork.Dispose();
         }
       base.Save();
     }

@@ -83,6 +83,9 @@ namespace BL.ViewModels {
         unitOfWork.RollbackTransaction();
         throw;
       }
+      finally {
+        unitOfWork.Dispose();
+      }
       OnUpdated(this, EventArgs.Empty);
       base.Delete();
     }
@@ -110,6 +113,9 @@ namespace BL.ViewModels {
       catch {
         unitOfWork.RollbackTransaction();
         throw;
+      }
+      finally {
+        unitOfWork.Dispose();
       }
       OnUpdated(this,EventArgs.Empty);
       base.Save();

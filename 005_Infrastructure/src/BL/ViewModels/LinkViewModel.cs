@@ -106,6 +106,10 @@ namespace BL.ViewModels
 				uow.RollbackTransaction();
 				throw;
 			}
+			finally
+			{
+				uow.Dispose();
+			}
 			base.Save();
 		}
 

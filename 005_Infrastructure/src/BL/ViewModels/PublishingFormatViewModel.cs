@@ -90,6 +90,10 @@ namespace BL.ViewModels
 				uow.RollbackTransaction();
 				throw;
 			}
+			finally
+			{
+				uow.Dispose();
+			}
 
 			OnUpdated(this, EventArgs.Empty);
 
@@ -117,6 +121,10 @@ namespace BL.ViewModels
 			{
 				uow.RollbackTransaction();
 				throw;
+			}
+			finally
+			{
+				uow.Dispose();
 			}
 
 			OnUpdated(this, EventArgs.Empty);

@@ -161,9 +161,8 @@ namespace Infrastructure.ViewModels
 
         public T GetSelected<T>()
         {
-            // Convert.ChangeType needs IConvertible unless T is exactly the runtime type, so use
-            // it only for a matching view model type.
-            return (T) Convert.ChangeType(Selected, typeof (T));
+            // A plain cast, so T may be the item's own type or any type it derives from.
+            return (T)(object)Selected;
         }
 
         #region Commands
