@@ -64,13 +64,15 @@ namespace UI
 
             // The cover grids are bound to the FrontCovers and BackCovers collections, so they are
             // re-bound whenever the Cover property changes.
-            _book.PropertyChanged += (sender, e) =>
-                                         {
-                                             if (e.PropertyName == "Cover")
-                                             {
-                                                 LoadCovers();
-                                             }
-                                         };
+            _book.PropertyChanged += Book_PropertyChanged;
+        }
+
+        private void Book_PropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            if (e.PropertyName == "Cover")
+            {
+                LoadCovers();
+            }
         }
 
         private void LoadLinks()
@@ -202,7 +204,7 @@ namespace UI
                 // proxy after its session closes throws.
                 _book = value;
                 // The assigned book re-binds the cover grids when its Cover changes, as the first one does.
-                _book.PropertyChanged += (sender, e) => { if (e.PropertyName == "Cover") LoadCovers(); };
+                _book.PropertyChanged += Book_PropertyChanged;
                 InitLazyFields();
                 DataContext = _book;
                 authors.ItemsSource = _book.Authors;

@@ -227,9 +227,7 @@ namespace UI
                     // A file that cannot be read leaves no bookshelf open, as after Close, and
                     // the error is shown on the UI thread.
                     _log.Error("Failed to open bookshelf", ex);
-                    CurrentData.Current.BookshelfPath = string.Empty;
-                    SetWindowTitle(null);
-                    _eventAggregator.GetEvent<BookshelfChangedEvenet>().Publish(null);
+                    RibbonCommand_Close(this, null);
                     SetLoadStatus(string.Empty);
                     Dispatcher.BeginInvoke(new Action(() => MessageBox.Show(this, "The bookshelf could not be opened: " + ex.Message, "Open bookshelf")));
                     return;

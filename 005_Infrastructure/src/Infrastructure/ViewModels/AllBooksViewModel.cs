@@ -84,7 +84,7 @@ namespace Infrastructure.ViewModels {
       // Create a unit of work to use to fetch the data.
       var database = CurrentData.Current.Container.Resolve<IDatabase>(); 
       // The unit of work is not in a using block, because the dispatched delegate still enumerates
-      // the books after this method returns. Each path disposes it exactly once.
+      // the books. Each path disposes it; a second Dispose does nothing.
       var unitOfWork = database.CreateUnitOfWork();
       try
       {
