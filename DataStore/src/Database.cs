@@ -29,9 +29,7 @@ namespace DataStore
         public string EmptyDatabasePath
         {
             get {
-                string database = GetApplicationDataPath();
-                database = System.IO.Path.Combine(database, EmptyDatabaseName);
-                return database;
+                return System.IO.Path.Combine(GetApplicationDataPath(), EmptyDatabaseName);
             }
         }
 
@@ -42,9 +40,7 @@ namespace DataStore
         public string ApplicationSettingsPath
         {
             get {
-                string database = GetApplicationDataPath();
-                string settings = System.IO.Path.Combine(database, SettingsFile);
-                return settings;
+                return System.IO.Path.Combine(GetApplicationDataPath(), SettingsFile);
             }
         }
 
@@ -104,8 +100,7 @@ namespace DataStore
             Contract.Ensures(Contract.Result<UnitOfWork>().Session.IsConnected);
 
             ISession session = _bookshelfSessionFactory[Path].OpenSession();
-            var returnValue = new UnitOfWork(session);
-            return returnValue;
+            return new UnitOfWork(session);
         }
 
         #endregion
@@ -121,8 +116,8 @@ namespace DataStore
                 if (_configurationSessionFactory != null)
                     _configurationSessionFactory.Dispose();
                 _configurationSessionFactory = null;
-                foreach( var _pool in _bookshelfSessionFactory.Values ) {
-                    _pool.Dispose();
+                foreach( var factory in _bookshelfSessionFactory.Values ) {
+                    factory.Dispose();
                 }
                 _bookshelfSessionFactory = new Dictionary<string, ISessionFactory>();
                 Log.Debug("Database proxy reset");
@@ -211,8 +206,7 @@ namespace DataStore
             Contract.Requires(!string.IsNullOrEmpty(path));
             Contract.Requires(!string.IsNullOrEmpty(System.IO.Path.GetFileName(path)) || path == ":memory:");
 
-            ISessionFactory returnValue = BookshelfFactory(path, false);
-            return returnValue;
+            return BookshelfFactory(path, false);
         }
 
         
@@ -221,8 +215,7 @@ namespace DataStore
             Contract.Requires(!string.IsNullOrEmpty(this.Path));
             Contract.Requires(this.Path == ":memory:" || !string.IsNullOrEmpty(System.IO.Path.GetFileName(this.Path)));
 
-            ISessionFactory returnValue = BookshelfFactory(Path, false);
-            return returnValue;
+            return BookshelfFactory(Path, false);
         }
 
         public void OpenBookshelf(string path, bool reinit)
@@ -292,11 +285,11 @@ namespace DataStore
         {
             Contract.Requires(!string.IsNullOrEmpty(applicationDataPath));
 
-            if (_configuation == null) {
+            if (_configuration == null) {
                 var handler = new NHibConfigHandler();
-                _configuation = handler.LoadConfigurationFromFile();
-                if (_configuation != null) {
-                    return _configuation;
+                _configuration = handler.LoadConfigurationFromFile();
+                if (_configuration != null) {
+                    return _configuration;
                 }
 
                 string source = GetApplicationSettingsPath();
@@ -305,21 +298,20 @@ namespace DataStore
                 var configuration = new Configuration();
                 configuration.Configure();
                 configuration.AddAssembly(typeof(Book).Assembly);
-                _configuation = configuration;
+                _configuration = configuration;
                 handler.SaveConfigurationToFile(configuration);
             }
-            return _configuation;
+            return _configuration;
         }
 
         /// <summary>
         /// Joins with a literal backslash, so the result is a Windows-style path.
         /// </summary>
         public virtual string GetApplicationDataPath() {
-            string returnValue = string.Format( CultureInfo.InvariantCulture,
+            return string.Format( CultureInfo.InvariantCulture,
                                           "{0}\\{1}",
                                           System.Environment.GetFolderPath( System.Environment.SpecialFolder.ApplicationData ),
                                           Properties.Settings.Default.ApplicationDataFolder);
-            return returnValue;
         }
 
         #endregion
@@ -475,7 +467,7 @@ namespace DataStore
         #endregion
 
         #region Private Static Fields
-        private static Configuration _configuation;
+        private static Configuration _configuration;
         
         /// <summary>
         /// This cache is static, so every Database instance shares the same factory for a given

@@ -44,7 +44,6 @@ namespace DataStore {
         }
 
         ISessionFactory IDatabase.BookshelfFactory() {
-            var iface = (IDatabase)this;
             return default(ISessionFactory);
         }
 
@@ -55,7 +54,6 @@ namespace DataStore {
         }
 
         void IDatabase.OpenBookshelf() {
-            var iface = (IDatabase)this;
         }
 
         ISession IDatabase.OpenAppSettings(bool reinit) {
@@ -100,7 +98,6 @@ namespace DataStore {
         /// implementation.
         /// </summary>
         public UnitOfWork CreateUnitOfWork() {
-            var iface = (IDatabase)this;
             return default(UnitOfWork);
         }
 
@@ -109,7 +106,6 @@ namespace DataStore {
         }
 
         public void CreateEmptyDatabase() {
-            var iface = (IDatabase) this;
         }
     } // class
 } // ns

@@ -53,7 +53,7 @@ namespace DataStore.Domain
         private Company publisher;
         private string series;
         private string title;
-        private string report_type;
+        private string reportType;
         private string volume;
         private ICollection<Link> links;
         private Country country;
@@ -79,7 +79,7 @@ namespace DataStore.Domain
         private Person borrower;
         private DateTime? borrowDate;
         private ICollection<Extra> extras;
-        private string lOCClassification;
+        private string loCClassification;
         private string deweyClassification;
         private Classification otherClassification;
         private string copyright;
@@ -282,8 +282,8 @@ namespace DataStore.Domain
         /// </value>
         public virtual string ReportType
         {
-            get { return report_type; }
-            set { report_type = value; }
+            get { return reportType; }
+            set { reportType = value; }
         }
 
         /// <summary>
@@ -609,8 +609,8 @@ namespace DataStore.Domain
         /// </value>
         public virtual string LoCClassification
         {
-            get { return lOCClassification; }
-            set { lOCClassification = value; }
+            get { return loCClassification; }
+            set { loCClassification = value; }
         }
 
         /// <summary>

@@ -5,10 +5,10 @@ namespace DataStore.Domain
     /// </summary>
     public interface ICompanyRepository
     {
-        void Add(Company comapny);
+        void Add(Company company);
 
-        void Remove(Company comapny);
+        void Remove(Company company);
 
-        void Update(Company comapny);
+        void Update(Company company);
     }
 }

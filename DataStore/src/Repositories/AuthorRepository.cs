@@ -32,16 +32,14 @@ namespace DataStore.Repositories
 
         public Author Get(object id)
         {
-            var query = _unitOfWork.Session;
-            var author = query.Get<Author>(id);
-
-            return author;
+            var session = _unitOfWork.Session;
+            return session.Get<Author>(id);
         }
 
         public void Delete(Author entity)
         {
-            var query = _unitOfWork.Session;
-            query.Delete(entity);
+            var session = _unitOfWork.Session;
+            session.Delete(entity);
         }
 
         public void DeleteAll()
@@ -51,30 +49,30 @@ namespace DataStore.Repositories
 
         public void Save(Author entity)
         {
-            var query = _unitOfWork.Session;
-            query.Save(entity);
+            var session = _unitOfWork.Session;
+            session.Save(entity);
         }
 
         public Author SaveOrUpdate(Author entity)
         {
-            var query = _unitOfWork.Session;
-            query.SaveOrUpdate(entity);
+            var session = _unitOfWork.Session;
+            session.SaveOrUpdate(entity);
 
             return entity;
         }
 
         public void Update(Author entity)
         {
-            var query = _unitOfWork.Session;
-            query.Update(entity);
+            var session = _unitOfWork.Session;
+            session.Update(entity);
         }
 
         public IEnumerable<Author> All
         {
             get
             {
-                var query = _unitOfWork.Session;
-                return query.Query<Author>().ToList();
+                var session = _unitOfWork.Session;
+                return session.Query<Author>().ToList();
             }
         }
 
@@ -101,11 +99,11 @@ namespace DataStore.Repositories
         /// <returns><c>true</c> if it exists; <c>false</c> otherwise.</returns>
         public bool Exists(Author author)
         {
-            var query = _unitOfWork.Session;
+            var session = _unitOfWork.Session;
             // Counts in the database instead of loading rows; any count above zero means the
             // author exists.
             var count =
-                query.Query<Author>()
+                session.Query<Author>()
                     .Count(a => a.FirstName == author.FirstName &&
                                 a.MiddleName == author.MiddleName &&
                                 a.LastName == author.LastName);

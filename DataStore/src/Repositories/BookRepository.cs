@@ -31,16 +31,14 @@ namespace DataStore.Repositories
 
         public Book Get(object id)
         {
-            var query = _unitOfWork.Session;
-            var book = query.Get<Book>(id);
-
-            return book;
+            var session = _unitOfWork.Session;
+            return session.Get<Book>(id);
         }
 
         public void Delete(Book entity)
         {
-            var query = _unitOfWork.Session;
-            query.Delete(entity);
+            var session = _unitOfWork.Session;
+            session.Delete(entity);
         }
 
         public void DeleteAll()
@@ -50,32 +48,32 @@ namespace DataStore.Repositories
 
         public void Save(Book entity)
         {
-            var query = _unitOfWork.Session;
-            query.Save(entity);
+            var session = _unitOfWork.Session;
+            session.Save(entity);
         }
 
         public Book SaveOrUpdate(Book entity)
         {
-            var query = _unitOfWork.Session;
-            query.SaveOrUpdate(entity);
+            var session = _unitOfWork.Session;
+            session.SaveOrUpdate(entity);
 
             return entity;
         }
 
         public void Update(Book book)
         {
-            var query = _unitOfWork.Session;
-            query.Update(book);
+            var session = _unitOfWork.Session;
+            session.Update(book);
         }
 
         public IEnumerable<Book> All
         {
             get
             {
-                var query = _unitOfWork.Session;
+                var session = _unitOfWork.Session;
                 // ToList runs the query now, so the caller gets a detached list rather than a
                 // query tied to the open session.
-                return query.Query<Book>().ToList();
+                return session.Query<Book>().ToList();
             }
         }
 
@@ -101,10 +99,10 @@ namespace DataStore.Repositories
 
         public ICollection<Book> GetByTitle(string title)
         {
-            var query = _unitOfWork.Session;
+            var session = _unitOfWork.Session;
             // Matches the title exactly as the database compares strings; no title found gives an
             // empty list, not null.
-            return query.Query<Book>().Where(book => book.Title == title).ToList();
+            return session.Query<Book>().Where(book => book.Title == title).ToList();
         }
 
         public ICollection<Book> GetByAuthor(Person author)

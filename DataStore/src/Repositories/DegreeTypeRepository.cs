@@ -28,8 +28,8 @@ namespace DataStore.Repositories
 
         public void Delete(DegreeType entity)
         {
-            var query = _unitOfWork.Session;
-            query.Delete(entity);
+            var session = _unitOfWork.Session;
+            session.Delete(entity);
         }
 
         public void DeleteAll()
@@ -39,24 +39,24 @@ namespace DataStore.Repositories
 
         public void Save(DegreeType entity)
         {
-            var query = _unitOfWork.Session;
-            query.Save(entity);
+            var session = _unitOfWork.Session;
+            session.Save(entity);
         }
 
         public DegreeType SaveOrUpdate(DegreeType entity)
         {
-            var query = _unitOfWork.Session;
+            var session = _unitOfWork.Session;
             // The session chooses between insert and update from the entity's identifier; the same
             // instance is returned.
-            query.SaveOrUpdate(entity);
+            session.SaveOrUpdate(entity);
 
             return entity;
         }
 
         public void Update(DegreeType degreeType)
         {
-            var query = _unitOfWork.Session;
-            query.Update(degreeType);
+            var session = _unitOfWork.Session;
+            session.Update(degreeType);
         }
 
         public IEnumerable<DegreeType> All

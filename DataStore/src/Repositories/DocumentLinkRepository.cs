@@ -28,8 +28,8 @@ namespace DataStore.Repositories
 
         public void Delete(DocumentLink entity)
         {
-            var query = _unitOfWork.Session;
-            query.Delete(entity);
+            var session = _unitOfWork.Session;
+            session.Delete(entity);
         }
 
         public void DeleteAll()
@@ -39,24 +39,24 @@ namespace DataStore.Repositories
 
         public void Save(DocumentLink entity)
         {
-            var query = _unitOfWork.Session;
-            query.Save(entity);
+            var session = _unitOfWork.Session;
+            session.Save(entity);
         }
 
         public DocumentLink SaveOrUpdate(DocumentLink entity)
         {
-            var query = _unitOfWork.Session;
+            var session = _unitOfWork.Session;
             // Returns the same instance passed in, so the caller keeps working with the object the
             // session now tracks.
-            query.SaveOrUpdate(entity);
+            session.SaveOrUpdate(entity);
 
             return entity;
         }
 
         public void Update(DocumentLink documentLink)
         {
-            var query = _unitOfWork.Session;
-            query.Update(documentLink);
+            var session = _unitOfWork.Session;
+            session.Update(documentLink);
         }
 
         public IEnumerable<DocumentLink> All

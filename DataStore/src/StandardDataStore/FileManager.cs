@@ -7,17 +7,17 @@ namespace StandardDataStore
 	{
 		public static void Copy(String source, String destination)
 		{
-			using (FileStream SourceStream = new FileStream(source, FileMode.Open, FileAccess.Read))
+			using (FileStream sourceStream = new FileStream(source, FileMode.Open, FileAccess.Read))
 			{
 				// FileMode.Create truncates an existing destination or creates a new one.
-				using (FileStream DestinationStream = new FileStream(destination, FileMode.Create))
+				using (FileStream destinationStream = new FileStream(destination, FileMode.Create))
 				{
 					Int32 theByte;
 					// ReadByte returns -1 at end of stream, so an empty source yields an empty
 					// destination.
-					while ((theByte = SourceStream.ReadByte()) != -1)
+					while ((theByte = sourceStream.ReadByte()) != -1)
 					{
-						DestinationStream.WriteByte((Byte)theByte);
+						destinationStream.WriteByte((Byte)theByte);
 					}
 				}
 			}
