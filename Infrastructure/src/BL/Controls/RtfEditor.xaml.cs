@@ -81,15 +81,15 @@ namespace BL.Controls
         /// </summary>
         public bool IsToolbarVisible
         {
-            get { return this.toolBar1.IsVisible; }
+            get { return this.toolBar.IsVisible; }
             set
             {
-                if (this.toolBar1.IsVisible != value)
+                if (this.toolBar.IsVisible != value)
                 {
                     if (value == false)
-                        this.toolBar1.Visibility = Visibility.Collapsed;
+                        this.toolBar.Visibility = Visibility.Collapsed;
                     else if (value == true)
-                        this.toolBar1.Visibility = Visibility.Visible;
+                        this.toolBar.Visibility = Visibility.Visible;
 
                     OnPropertyChanged("IsToolbarVisible");
                 }

@@ -29,7 +29,7 @@ namespace BL.Services
 
             // Size comes from the content; if the control has no Width or Height set these are NaN
             // and the window sizes by its own rules.
-            var wind = new Window
+            var window = new Window
                      {
                          Title = title,
                          MinHeight = 50,
@@ -42,7 +42,7 @@ namespace BL.Services
                      };
 
             // Blocks until the dialog closes.
-            wind.ShowDialog();
+            window.ShowDialog();
         }
     }
 }

@@ -68,18 +68,18 @@ namespace Infrastructure.Controls
         {
             get
             {
-                return this.toolBar1.IsVisible;
+                return this.toolBar.IsVisible;
             }
             set
             {
-                if ((this.toolBar1.Visibility == System.Windows.Visibility.Visible) != value)
+                if ((this.toolBar.Visibility == System.Windows.Visibility.Visible) != value)
                 {
                     if (!value)
-                        this.toolBar1.Visibility = System.Windows.Visibility.Collapsed;
+                        this.toolBar.Visibility = System.Windows.Visibility.Collapsed;
                     else
                     {
                         if (value == true)
-                            this.toolBar1.Visibility = System.Windows.Visibility.Visible;
+                            this.toolBar.Visibility = System.Windows.Visibility.Visible;
 
                     }
                     OnPropertyChanged("IsToolbarVisible");

@@ -106,7 +106,7 @@ namespace Infrastructure.ViewModels
             var country = Name;
             // The contract promises a non-null result, which holds only while the country has a
             // name.
-            Contract.Ensures(((String)Contract.Result<String>()) != null);
+            Contract.Ensures(Contract.Result<String>() != null);
             return country;
         }
     }

@@ -82,12 +82,12 @@ namespace BL.ViewModels
 			{
 				//use repositories to fetch data in a thread.
 				IRepository<CatalogItem> repository = new CatalogItemRepository(unitOfWork);
-				// Only books are added to CatalogItems; the catalogitems result is read but not
+				// Only books are added to CatalogItems; the catalogItems result is read but not
 				// shown.
-				IRepository<Book> bookrepository = new BookRepository(unitOfWork);
+				IRepository<Book> bookRepository = new BookRepository(unitOfWork);
 
-				var catalogitems = repository.All;
-				var books = bookrepository.All;
+				var catalogItems = repository.All;
+				var books = bookRepository.All;
 
 				//inject the results on the dispatcher
 				Dispatcher.Invoke(DispatcherPriority.Normal, (ThreadStart)delegate
