@@ -178,8 +178,8 @@ namespace UI
             get
             {
                 // A tick still being edited in either grid is committed first, so it is copied too.
-                CategoryList.dataGrid1.CommitEdit(DataGridEditingUnit.Row, true);
-                KeywordList.dataGrid1.CommitEdit(DataGridEditingUnit.Row, true);
+                CategoryList.categoriesGrid.CommitEdit(DataGridEditingUnit.Row, true);
+                KeywordList.keywordsGrid.CommitEdit(DataGridEditingUnit.Row, true);
                 _book.Categories = CategoryList.SelectedCategories;
                 _book.Keywords = KeywordList.SelectedKeywords;
                 if (string.IsNullOrEmpty(Comment.Document))

@@ -27,10 +27,10 @@ namespace UI
       // Rows appear only once the view model raises Loaded, so the grid is empty right after
       // construction.
       LoadKeywordData();
-      dataGrid1.RowEditEnding += dataGrid1_RowEditEnding;
+      keywordsGrid.RowEditEnding += keywordsGrid_RowEditEnding;
     }
 
-    private void dataGrid1_RowEditEnding(object sender, DataGridRowEditEndingEventArgs e)
+    private void keywordsGrid_RowEditEnding(object sender, DataGridRowEditEndingEventArgs e)
     {
       _log.Debug("Keyword selector row edit ending");
       // Only committed row edits raise SelectionChanged. Cancelled edits do not.
@@ -50,7 +50,7 @@ namespace UI
         _viewModel.Loaded += (b, e) =>
           {
             _log.Debug("Binding keywords");
-            dataGrid1.ItemsSource = _viewModel.Keywords;
+            keywordsGrid.ItemsSource = _viewModel.Keywords;
             // Applies any SelectedKeywords value that was set before the rows existed.
             UpdateSelectedItem();
           };
@@ -59,7 +59,7 @@ namespace UI
 
     public IList SelectedKeywordsVM
     {
-      get { return dataGrid1.SelectedItems; }
+      get { return keywordsGrid.SelectedItems; }
     }
 
     public event EventHandler<EventArgs> SelectionChanged;
@@ -83,7 +83,7 @@ namespace UI
       {
         _log.Debug("Returning selected keywords");
         var selected = new List<DataStore.Domain.Keyword>();
-        foreach (KeywordViewModel keyword in dataGrid1.Items)
+        foreach (KeywordViewModel keyword in keywordsGrid.Items)
         {
           if (keyword.Selected)
           {
@@ -108,7 +108,7 @@ namespace UI
       // A null value ticks nothing. Ticks are only ever added here, so keywords ticked earlier
       // stay ticked.
       if (_selected == null) return;
-      foreach (KeywordViewModel keyword in dataGrid1.Items)
+      foreach (KeywordViewModel keyword in keywordsGrid.Items)
       {
         foreach (DataStore.Domain.Keyword sel in _selected)
         {

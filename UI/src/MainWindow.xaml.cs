@@ -86,7 +86,7 @@ namespace UI
             {
                 // Lookup is by title; if two contents share a title, the first one wins.
                 var item =
-                    dockManager.DockableContents.Where(item0 => item0.Title == title).
+                    dockManager.DockableContents.Where(content => content.Title == title).
                         FirstOrDefault();
                 if (item != null)
                 {
@@ -513,10 +513,10 @@ namespace UI
 
             private void LayoutSelector_SelectionChanged(object sender, RoutedEventArgs e)
             {
-                var ribbon = sender as ComboBox;
-                if (ribbon != null)
+                var selector = sender as ComboBox;
+                if (selector != null)
                 {
-                    var selectedItem = ribbon.SelectedItem as ComboBoxItem;
+                    var selectedItem = selector.SelectedItem as ComboBoxItem;
                     if (selectedItem != null)
                     {
                         // Only items whose Content is a Layout restore anything. Any other
@@ -535,29 +535,29 @@ namespace UI
             }
 
 
-            private void RibbonCommand_Executed(object sender, RoutedEventArgs e)
+            private void ShowDictionary_Executed(object sender, RoutedEventArgs e)
             {
                 // The initial value only satisfies definite assignment. Senders other than the
                 // three dictionary buttons return without opening a window.
-                Dictionary manager = Dictionary.Publisher;
+                Dictionary dictionary = Dictionary.Publisher;
                 if (sender == ShowPublisherDictionary)
                 {
-                    manager = Dictionary.Publisher;
+                    dictionary = Dictionary.Publisher;
                 }
                 else if (sender == ShowBindingDictionary)
                 {
-                    manager = Dictionary.Binding;
+                    dictionary = Dictionary.Binding;
                 }
                 else if (sender == ShowConditionDictionary)
                 {
-                    manager = Dictionary.Condition;
+                    dictionary = Dictionary.Condition;
                 }
                 else
                 {
                     return;
                 }
 
-                DictionaryManager window = new DictionaryManager(manager);
+                DictionaryManager window = new DictionaryManager(dictionary);
                 // The dictionary window is shown modelessly, without an owner.
                 window.Show();
             }

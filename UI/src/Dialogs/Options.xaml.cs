@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+using System.Windows;
 using Infrastructure.Managers;
 using Microsoft.WindowsAPICodePack.Dialogs;
 
@@ -9,7 +10,7 @@ namespace UI {
     /// <summary>
     /// Options
     /// </summary>
-    public partial class Options : System.Windows.Window {
+    public partial class Options : Window {
 
         public Options() {
             this.InitializeComponent();
@@ -29,7 +30,7 @@ namespace UI {
         /// <summary>
         /// The chosen folder receives the covers added from now on and is kept for the next start.
         /// </summary>
-        private void Button_Click(object sender, System.Windows.RoutedEventArgs e) {
+        private void Button_Click(object sender, RoutedEventArgs e) {
             var dialog = new CommonOpenFileDialog { Title = "Cover folder", IsFolderPicker = true, InitialDirectory = CoverPathTextBox.Text };
             if (dialog.ShowDialog() == CommonFileDialogResult.Ok) {
                 Settings.Default.CoverFolder = dialog.FileName;

@@ -38,14 +38,14 @@ namespace UI
             InitializeComponent();
             LoadCategoryData();
             
-            dataGrid1.RowEditEnding += new EventHandler<DataGridRowEditEndingEventArgs>(dataGrid1_RowEditEnding);
+            categoriesGrid.RowEditEnding += new EventHandler<DataGridRowEditEndingEventArgs>(categoriesGrid_RowEditEnding);
 
         }
 
         /// <summary>
         /// Cancelled edits are not reported.
         /// </summary>
-        void dataGrid1_RowEditEnding(object sender, DataGridRowEditEndingEventArgs e)
+        void categoriesGrid_RowEditEnding(object sender, DataGridRowEditEndingEventArgs e)
         {
             if (e.EditAction == DataGridEditAction.Commit)
             {
@@ -65,7 +65,7 @@ namespace UI
                                      {
                                          // The rows are bound only after loading completes, and
                                          // then the stored selection is reapplied to them.
-                                         dataGrid1.ItemsSource =
+                                         categoriesGrid.ItemsSource =
                                              _viewModel.Categories;
                                          UpdateSelectedItems();
                                      };
@@ -86,7 +86,7 @@ namespace UI
                 NHibernate.NHibernateUtil.Initialize(_selected);
             }
 
-            foreach (CategoryViewModel category in dataGrid1.Items)
+            foreach (CategoryViewModel category in categoriesGrid.Items)
             {
                 foreach (DataStore.Domain.Category selected in _selected)
                 {
@@ -105,7 +105,7 @@ namespace UI
         /// </summary>
         public IList SelectedCategoriesVM
         {
-            get { return dataGrid1.SelectedItems; }
+            get { return categoriesGrid.SelectedItems; }
         }
 
         public ICollection<DataStore.Domain.Category> SelectedCategories
@@ -116,7 +116,7 @@ namespace UI
             {
                 var categories = new List<DataStore.Domain.Category>();
                 
-                foreach (CategoryViewModel category in dataGrid1.Items)
+                foreach (CategoryViewModel category in categoriesGrid.Items)
                 {
                     if (category.Selected)
                     {
