@@ -56,7 +56,7 @@ namespace UI
             Publishers.ItemsSource = allCompanies.Companies;
             Publishers.DisplayMemberPath = "Name";
             store.ItemsSource = allCompanies.Companies;
-            condition.ItemsSource = new AllConditionsViewModel(_eventAggregator).PublishingFormats;
+            condition.ItemsSource = new AllConditionsViewModel(_eventAggregator).Conditions;
             Owner.ItemsSource = new AllPeopleViewModel(_eventAggregator).People;
 
             GetAuthors();

@@ -62,9 +62,6 @@ namespace BL.ViewModels
             }
         }
 
-        /// <summary>
-        /// The name says PublishingFormats but the list holds ConditionViewModel items.
-        /// </summary>
-        public ObservableCollection<ConditionViewModel> PublishingFormats { get { return _conditions; } }
+        public ObservableCollection<ConditionViewModel> Conditions { get { return _conditions; } }
     }
 }

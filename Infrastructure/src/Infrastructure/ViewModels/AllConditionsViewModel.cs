@@ -78,10 +78,9 @@ namespace Infrastructure.ViewModels
 
 
         /// <summary>
-        /// Exposes the loaded conditions under this name; it is the same collection instance that
-        /// Refresh refills.
+        /// The loaded conditions; it is the same collection instance that Refresh refills.
         /// </summary>
-        public ObservableCollection<ConditionViewModel> PublishingFormats
+        public ObservableCollection<ConditionViewModel> Conditions
         {
             get
             {

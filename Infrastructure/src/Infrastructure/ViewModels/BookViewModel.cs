@@ -946,13 +946,13 @@ namespace Infrastructure.ViewModels
             var currentData = CurrentData.Current.Container.Resolve<IDatabase>();
             using (var uow = currentData.CreateUnitOfWork())
             {
-                IRepository<Book> catalogItemRepository = new BookRepository(uow);
+                IRepository<Book> bookRepository = new BookRepository(uow);
                 uow.BeginTransaction();
                 try
                 {
                     // Lists are already mirrored into _book by the handlers, so the record is
                     // saved as it stands.
-                    catalogItemRepository.SaveOrUpdate(_book);
+                    bookRepository.SaveOrUpdate(_book);
                     uow.CommitTransaction();
                 }
                 catch
@@ -1003,11 +1003,11 @@ namespace Infrastructure.ViewModels
             var currentData = CurrentData.Current.Container.Resolve<IDatabase>();
             using (var uow = currentData.CreateUnitOfWork())
             {
-                IRepository<Book> catalogItemRepository = new BookRepository(uow);
+                IRepository<Book> bookRepository = new BookRepository(uow);
                 uow.BeginTransaction();
                 try
                 {
-                    catalogItemRepository.Delete(_book);
+                    bookRepository.Delete(_book);
                     uow.CommitTransaction();
                 }
                 catch

@@ -49,7 +49,7 @@ namespace UI.Controls.Dictionaries
         private void LoadItems()
         {
             _allItems = new AllConditionsViewModel(_eventAggregator);
-            Items = _allItems.PublishingFormats;
+            Items = _allItems.Conditions;
 
             // Selection is applied again once the data arrives, because Selected may be set before
             // the rows exist.
