@@ -23,7 +23,7 @@ namespace UI.Controls
         /// Set once in the constructor to SearchWS; every search thread is started from this
         /// delegate with a SearchParameter argument.
         /// </summary>
-        private readonly ParameterizedThreadStart threadParameters;
+        private readonly ParameterizedThreadStart searchThreadStart;
         private Thread searchThread;
 
         private PopUp progress;
@@ -75,7 +75,7 @@ namespace UI.Controls
         public UpdateDocFromWS()
         {
             InitializeComponent();
-            threadParameters = SearchWS;
+            searchThreadStart = SearchWS;
         }
 
         /// <summary>
@@ -85,7 +85,7 @@ namespace UI.Controls
         private void InitSearchThread()
         {
             CancelSearch();
-            searchThread = new Thread(threadParameters)
+            searchThread = new Thread(searchThreadStart)
             {
                 IsBackground = true,
                 Name = "AmazonSearch",

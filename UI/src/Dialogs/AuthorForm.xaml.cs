@@ -6,7 +6,7 @@ using Infrastructure.ViewModels;
 namespace UI.Dialogs
 {
 	/// <summary>
-	/// Interaction logic for Author.xaml
+	/// Interaction logic for AuthorForm.xaml
 	/// </summary>
 	public partial class AuthorForm : Window
 	{
