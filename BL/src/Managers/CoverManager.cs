@@ -47,8 +47,7 @@ namespace BL.Managers {
 				webClient.DownloadFile(path, newPath);
 			}
 
-			var result = newPath;
-			return result;
+			return newPath;
 		}
 
 		/// <summary>
@@ -67,8 +66,7 @@ namespace BL.Managers {
 			var newPath = Path.Combine(CoverFolder, fileName);
 			File.Copy(absolutePath, newPath);
 
-			var result = newPath;
-			return result;
+			return newPath;
 		}
 	}
 }

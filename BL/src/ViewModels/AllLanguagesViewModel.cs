@@ -62,11 +62,11 @@ namespace BL.ViewModels
         {
             IDatabase database = CurrentData.Current.Container.Resolve<IDatabase>();
             UnitOfWork unitOfWork = database.CreateUnitOfWork();
-            var countries = new LanguageRepository(unitOfWork);
+            var languages = new LanguageRepository(unitOfWork);
 
             try
             {
-                var tmpLanguages = countries.All;
+                var tmpLanguages = languages.All;
                 // The bound collection changes only on the UI thread, and the unit of work lives
                 // until the items are built.
                 Dispatcher.BeginInvoke(new ThreadStart(() =>

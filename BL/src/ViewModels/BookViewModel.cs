@@ -192,22 +192,22 @@ namespace BL.ViewModels
                 switch (e.Action)
                 {
                     case NotifyCollectionChangedAction.Add:
-                        foreach (AuthorViewModel auVm in e.NewItems)
+                        foreach (AuthorViewModel authorVM in e.NewItems)
                         {
                             if (_book.Authors == null)
                             {
                                 _book.Authors = new List<DataStore.Domain.Author>();
                             }
-                            _book.Authors.Add(auVm.Author);
+                            _book.Authors.Add(authorVM.Author);
                             OnPropertyChanged("Authors");
                         }
                         break;
                     case NotifyCollectionChangedAction.Remove:
-                        foreach (AuthorViewModel auVm in e.OldItems)
+                        foreach (AuthorViewModel authorVM in e.OldItems)
                         {
                             if (_book.Authors != null && _book.Authors.Count > 0)
                             {
-                                _book.Authors.Remove(auVm.Author);
+                                _book.Authors.Remove(authorVM.Author);
                                 OnPropertyChanged("Authors");
                             }
                         }

@@ -744,9 +744,7 @@ namespace BL.ViewModels
         {
             get {
                 // The model's own IsValid decides whether saving is allowed.
-                var isOk = Item.IsValid;
-
-                return (isOk);
+                return Item.IsValid;
             }
         }
 

@@ -63,7 +63,7 @@ namespace BL.ViewModels
             get
             {
                 LinkViewModel vm = new LinkViewModel(this.EventAggregator, Item.Path);
-                vm.PropertyChanged += (param0, param1) =>
+                vm.PropertyChanged += (sender, e) =>
                 {
                     OnPropertyChanged("Path");
                 };

@@ -61,18 +61,18 @@ namespace BL.Controls
         /// </summary>
         public bool IsToolbarVisible
         {
-            get { return toolBar1.IsVisible; }
+            get { return toolBar.IsVisible; }
             set
             {
-                if (toolBar1.IsVisible != value)
+                if (toolBar.IsVisible != value)
                 {
                     if (value)
                     {
-                        toolBar1.Visibility = Visibility.Visible;
+                        toolBar.Visibility = Visibility.Visible;
                     }
                     else
                     {
-                        toolBar1.Visibility = Visibility.Collapsed;
+                        toolBar.Visibility = Visibility.Collapsed;
                     }
                     OnPropertyChanged("IsToolbarVisible");
                 }
