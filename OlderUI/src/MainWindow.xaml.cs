@@ -74,7 +74,7 @@ namespace UI
             dialog.DefaultExt = ".bcr";
             dialog.Filter = "Book cataloger (.bcr) | *.bcr";
 
-            System.Nullable<bool> result = dialog.ShowDialog(this);
+            bool? result = dialog.ShowDialog(this);
 
             if (result.GetValueOrDefault() && result != null)
             {
@@ -123,7 +123,7 @@ namespace UI
             dialog.CheckFileExists = false;
             dialog.CheckPathExists = true;
 
-            System.Nullable<bool> result = dialog.ShowDialog(this);
+            bool? result = dialog.ShowDialog(this);
 
             if (result.GetValueOrDefault() && result != null)
             {
