@@ -2,6 +2,7 @@ using Microsoft.Practices.Composite.Modularity;
 using Microsoft.Practices.Composite.Regions;
 using Unity;
 using DocumentCommentModule.Views;
+using Infrastructure;
 using log4net;
 
 namespace DocumentCommentModule
@@ -27,7 +28,7 @@ namespace DocumentCommentModule
     {
       // The presenter is resolved when the region is populated, and it subscribes to events in its
       // constructor.
-      _regionManager.RegisterViewWithRegion("CommentEditorRegion", () => _container.Resolve<IDocumentCommentPresenter>().View);
+      _regionManager.RegisterViewWithRegion(RegionNames.DocumentCommentRegion, () => _container.Resolve<IDocumentCommentPresenter>().View);
     }
 
     public void Initialize()
