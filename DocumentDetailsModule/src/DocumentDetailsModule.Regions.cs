@@ -1,10 +1,12 @@
+using Infrastructure;
+
 namespace DocumentDetailsModule
 {
   public partial class DocumentDetailsModule
   {
     private void RegisterViewsWithRegions()
     {
-      _regionManager.RegisterViewWithRegion("DetailsRegion", GetDocumentDetailsView);
+      _regionManager.RegisterViewWithRegion(RegionNames.DocumentDetailsRegion, GetDocumentDetailsView);
     }
   }
 }
