@@ -4,6 +4,7 @@ using Microsoft.Practices.Composite.Regions;
 using Unity;
 using Unity.Lifetime;
 using DocumentListModule.Views;
+using Infrastructure;
 using DocumentListModule.Services;
 using System.Windows;
 
@@ -37,7 +38,7 @@ namespace DocumentListModule
         {
             // The view is resolved lazily when the region is created; resolving the presenter also
             // wires its event subscriptions.
-            _regionManager.RegisterViewWithRegion("MainRegion", () =>
+            _regionManager.RegisterViewWithRegion(RegionNames.DocumentListRegion, () =>
                 _container.Resolve<IDocumentListPresenter>().View);
         }
 
