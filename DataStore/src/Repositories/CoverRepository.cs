@@ -125,16 +125,16 @@ namespace DataStore.Repositories
         public void SetAsDefault(CatalogItem item, Cover cover)
         {
             ISession session = _unitOfWork.Session;
-            var where = from def in session.Query<Cover>()
+            var defaults = from def in session.Query<Cover>()
                         where def.IsDefault
                               && item.Cover.Contains(def)
                               && def.Type == cover.Type
                         select def;
             // If the cover given is already the default, it is cleared here and then set again
             // below, so it still ends up as the default.
-            foreach (Cover w in where) {
-                w.IsDefault = false;
-                session.Update(w);
+            foreach (Cover defaultCover in defaults) {
+                defaultCover.IsDefault = false;
+                session.Update(defaultCover);
             }
 
             cover.IsDefault = true;
